@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+
+namespace zallaNo.CommClass
+{
+    public enum EDataOptType
+    {
+        eOptErpServerData = 0,
+        eOptLocalData,
+    }
+}
