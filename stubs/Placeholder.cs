@@ -1,0 +1,1 @@
+namespace StubsPlaceholder { internal class P {} }
