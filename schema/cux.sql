@@ -1,9 +1,9 @@
--- ERP schema CUX file (db/cux.db), beside db/erp.db: the stand-in attaches it to the ERP
+-- ERP schema CUX file (db/erp/cux.db), beside db/erp/erp.db: the stand-in attaches it to the ERP
 -- connection under the name cux, so CUX.table and cux.sequence resolve here.
 -- Staging tables that the upload (brareDor) writes, the sequence item_attr_action_id_s
 -- (a one-row table whose column nextval holds the next value) and DUAL.
 -- Dates are text 'yyyy-MM-dd HH:mm:ss'.
--- Create with: sqlite3 db/cux.db < schema/cux.sql
+-- Create with: sqlite3 db/erp/cux.db < schema/cux.sql
 
 CREATE TABLE DUAL (DUMMY TEXT);
 INSERT INTO DUAL VALUES ('X');

@@ -1,10 +1,10 @@
--- ERP main database file (db/erp.db), section ORACLE_ERPDB_CONFIG of dbConfig/DBConfig.bc.
+-- ERP main database file (db/erp/erp.db), section ORACLE_ERPDB_CONFIG of dbConfig/DBConfig.bc.
 -- SQLite stand-in for the ERP schema: the CUX_CAD_*_V views that the code reads are plain
 -- tables here, DUAL is a one-row table and the sequence cux_cad_batch_id_s is a one-row table
 -- whose column nextval holds the next value. Dates are text 'yyyy-MM-dd HH:mm:ss'.
 -- Read by the query library (zallaNo.CommClass.TDBOperate), by the ERP connection of
 -- zallaNo.Common.TDBOperate, and by the local file through the database link ERPLINK.
--- Create with: sqlite3 db/erp.db < schema/erp.sql
+-- Create with: sqlite3 db/erp/erp.db < schema/erp.sql
 
 CREATE TABLE DUAL (DUMMY TEXT);
 INSERT INTO DUAL VALUES ('X');
