@@ -46,6 +46,7 @@ namespace brareDor
             this.m_labelMessage.TabIndex = 3;
             this.m_labelMessage.Text = "正在上传PBS物料数据,请您稍后...";
             this.m_labelMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.m_labelMessage.SizeChanged += new System.EventHandler(this.labelMessage_SizeChanged);
             // 
             // skinEngine1
             // 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using zallaNo.Common;
+using melviFen.ProjBussiness;
 
 namespace brareDor
 {
@@ -94,7 +95,7 @@ namespace brareDor
             {
                 if (pk.ComGuid.Equals(comGuid) &&
                     pk.ItemGuid.Equals(itemGuid) &&
-                    pk.StructType.Equals(structType) &&
+                    pk.StructTypeName.Equals(structType) &&
                     pk.StructName.Equals(structName))
                 {
                     return true;
@@ -142,7 +143,7 @@ namespace brareDor
                         index = reader.GetOrdinal("STRUCTURE_TYPE_NAME");
                         if (!reader.IsDBNull(index))
                         {
-                            pbsPK.StructType = reader.GetString(index);
+                            pbsPK.StructTypeName = reader.GetString(index);
                         }
                         index = reader.GetOrdinal("STRUCT_NAME");
                         if (!reader.IsDBNull(index))

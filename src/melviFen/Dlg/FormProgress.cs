@@ -60,7 +60,7 @@ namespace melviFen.Dlg
             try
             {
                 cycViewRefresh.Stop(); //先关掉定时器（万一进程就是卡住了，当前已经close的窗口还是会弹出Messagebox的）
-                if (m_processInfo.ProcessState != melviFen.ProjBussiness.EProcessState.eNotStart)
+                if (m_processInfo.ProcessState != melviFen.ProjBussiness.EProcessState.eNoTask)
                 {
                     ViewProcessInfo();
                 }

@@ -44,8 +44,8 @@ namespace melviFen.ProjBussiness
 
 		protected IDataReader GetDataReader(string strSql)
 		{
-			// Only eOptERP reads from the ERP connection; every other type reads locally.
-			if (OptType == EDataOptType.eOptERP)
+			// Only eOptErpServerData reads from the ERP connection; every other type reads locally.
+			if (OptType == EDataOptType.eOptErpServerData)
 			{
 				return TDBOperate.CreateReader_ERP(strSql);
 			}

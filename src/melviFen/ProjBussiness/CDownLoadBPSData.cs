@@ -7,7 +7,7 @@ using brareDor;
 namespace melviFen.ProjBussiness
 {
     /// <summary>
-    /// Copies the selected projects and their deliverables from the ERP database into the local
+    /// Copies the selected projects, their deliverables and PBS structures from the ERP database into the local
     /// database, one project per progress step. A project has no child projects, so the child hooks
     /// of the base class do nothing.
     /// </summary>
@@ -89,8 +89,8 @@ namespace melviFen.ProjBussiness
 
         /// <summary>
         /// Throws when no project list was set. Each project is copied, then its deliverables, then
-        /// its load time is stamped, in that order, so the time moves forward only after both
-        /// copies ran.
+        /// its PBS structures, then its load time is stamped, in that order, so the time moves
+        /// forward only after all three copies ran.
         /// </summary>
         public override void DownLoadDataFromErpServer()
         {
@@ -133,6 +133,7 @@ namespace melviFen.ProjBussiness
 
                 //下载相应的交付物
                 DownLoadDeliverables(proj.Id, lastLoadedTime);
+                DownLoadBPSData(proj.Id, lastLoadedTime);
 
                 //更新本地项目的下载时间
                 m_localProjectManager.UpdateLoadedTimeForLocalProject(proj.Id, nowTime);

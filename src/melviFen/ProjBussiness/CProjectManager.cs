@@ -17,7 +17,7 @@ namespace melviFen.ProjBussiness
         protected override void SetOptTableNameByOptType(EDataOptType optType)
         {
             // OptType is already assigned when this runs, so it equals optType.
-            if (OptType == EDataOptType.eOptERP)
+            if (OptType == EDataOptType.eOptErpServerData)
             {
                 OptTableName = ProjectTableInfo.Erp_TableName;
             }

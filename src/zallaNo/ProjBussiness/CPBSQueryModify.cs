@@ -386,7 +386,7 @@ namespace zallaNo.ProjBussiness
             ComDocXML.QueryXMLDocNode("ITEMS", ref pp);
             if (pp == null) return null;
             XmlNode _xmlNode = null; ;
-            ComDocXML.FromNodeAttrValueIsExist(pp, sMateGuid, SSTRUCTURE_TYPE_NAME, SSTRUCT_NAME, out _xmlNode);
+            ComDocXML.FromNodeAttrValueIsExist(pp, sMateGuid, SSTRUCTURE_TYPE_NAME, SSTRUCT_NAME, ref _xmlNode);
             if (_xmlNode == null) return null;
             return _xmlNode;
         }
@@ -408,7 +408,7 @@ namespace zallaNo.ProjBussiness
             ComDocXML.QueryXMLDocNode("ITEMS", ref pp);
             if (pp == null) return Result;
             XmlNode _xmlNode = null; ;
-            ComDocXML.FromNodeAttrValueIsExist(pp, sMateGuid, SSTRUCTURE_TYPE_NAME, SSTRUCT_NAME, out _xmlNode);
+            ComDocXML.FromNodeAttrValueIsExist(pp, sMateGuid, SSTRUCTURE_TYPE_NAME, SSTRUCT_NAME, ref _xmlNode);
             if (_xmlNode == null) return Result;
 
             List<string> IDList = new List<string>();
@@ -585,7 +585,7 @@ namespace zallaNo.ProjBussiness
                 string sCOMPONENT_ITEM_ID = SeleTreeTopChildItem.SubItems[12].Text;//获取父件的物料属性
                 string sPARENT_ITEM_GUID = SeleTreeTopChildItem.SubItems[13].Text;                        //获取父件的物料属性
                 XmlNode xeeChildNode = null;
-                ComDocXML.FromNodeAttrValueIsExistcom_guid(pppNode, ChildNodeGuid, out  xeeChildNode);
+                ComDocXML.FromNodeAttrValueIsExistcom_guid(pppNode, ChildNodeGuid, ref  xeeChildNode);
                 if (xeeChildNode == null) return Reuslt;
                 //COMPONENT中的plag = 1时，才能够删除ITEM
                 XmlElement _elm = (XmlElement)pppNode;
@@ -602,7 +602,7 @@ namespace zallaNo.ProjBussiness
                     //当物料xml中没有任何其它子级物料时，才删除物料xml片段。否则不删除
                     //获取父件对应物料的XmlNode
                     pppNode = null;
-                    ComDocXML.FromNodeAttrValueIsExist(pppNode, itm_id, str_type, str_name, out pppNode);
+                    ComDocXML.FromNodeAttrValueIsExist(pppNode, itm_id, str_type, str_name, ref pppNode);
                     if (pppNode == null)
                     {
                         //获取过滤的父件
@@ -610,7 +610,7 @@ namespace zallaNo.ProjBussiness
                         ComDocXML.QueryXMLDocNode("ITEMS", ref item_xmlNode);
                         if (item_xmlNode != null)
                         {
-                            ComDocXML.FromNodeAttrValueIsExist(item_xmlNode, itm_id, str_type, str_name, out item_xmlNode);
+                            ComDocXML.FromNodeAttrValueIsExist(item_xmlNode, itm_id, str_type, str_name, ref item_xmlNode);
                             if(item_xmlNode !=null)
                             {
                                 item_xmlNode.ParentNode.RemoveChild(item_xmlNode);
@@ -644,7 +644,7 @@ namespace zallaNo.ProjBussiness
             try
             {
                 XmlNode xeeChildNode = null;
-                ComDocXML.FromNodeAttrValueIsExist(pppNode, _strMateGUID, _SSTRUCTURE_TYPE_NAME, _SSTRUCT_NAME, out xeeChildNode);
+                ComDocXML.FromNodeAttrValueIsExist(pppNode, _strMateGUID, _SSTRUCTURE_TYPE_NAME, _SSTRUCT_NAME, ref xeeChildNode);
                 if (xeeChildNode == null) return Result;
                 XmlElement _elm = (XmlElement)xeeChildNode;
                 _elm.SetAttribute("quantity", sValue);
@@ -756,7 +756,7 @@ namespace zallaNo.ProjBussiness
                 string pPARENT_STRUCTURE_NAME = PItem.SubItems[12].Text;
                 string  pPARENT_STRUCT_NAME = PItem.SubItems[13].Text;
                 XmlNode mateXmlNode = null;
-                ComDocXML.FromNodeAttrValueIsExist(finXmlNode, PParentMateGuid, pPARENT_STRUCTURE_NAME, pPARENT_STRUCT_NAME, out mateXmlNode);
+                ComDocXML.FromNodeAttrValueIsExist(finXmlNode, PParentMateGuid, pPARENT_STRUCTURE_NAME, pPARENT_STRUCT_NAME, ref mateXmlNode);
                 if (mateXmlNode == null)
                 {
                     //创建节点1.不存在时则创建
@@ -793,7 +793,7 @@ namespace zallaNo.ProjBussiness
                     if (finXmlNode == null) return false;
 
                     XmlNode ItemXmlNode = null;
-                    ComDocXML.FromNodeAttrValueIsExist(finXmlNode, newItem.SubItems[7].Text, newItem.SubItems[12].Text, newItem.SubItems[13].Text, out ItemXmlNode);
+                    ComDocXML.FromNodeAttrValueIsExist(finXmlNode, newItem.SubItems[7].Text, newItem.SubItems[12].Text, newItem.SubItems[13].Text, ref ItemXmlNode);
                     if (ItemXmlNode == null)
                     {
                         //创建节点
@@ -991,7 +991,7 @@ namespace zallaNo.ProjBussiness
             string PMateGuid = _CPBSRecordData.sMateGuid;
 
             XmlNode pppNode = null;
-            ComDocXML.QueryXMLDocNodeAttrValue(pp, PMateGuid, PStructType, PStrctName, out pppNode);
+            ComDocXML.QueryXMLDocNodeAttrValue(pp, PMateGuid, PStructType, PStrctName, ref pppNode);
 
             if (pppNode == null)
             {
