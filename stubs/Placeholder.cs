@@ -1,1 +1,0 @@
-namespace StubsPlaceholder { internal class P {} }
