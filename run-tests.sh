@@ -9,6 +9,6 @@ cd bin/tests
 export MONO_IOMAP=all
 xvfb-run -a mono xunit.console.exe tests.dll -noappdomain -parallel none 2>&1 | tee test-output.txt
 status=${PIPESTATUS[0]}
-awk '/Total: [0-9]+/ { for (i = 1; i <= NF; i++) { if ($i == "Total:") t = $(i+1); if ($i == "Failed:") f = $(i+1); if ($i == "Errors:") e = $(i+1) }
-     gsub(",", "", t); gsub(",", "", f); gsub(",", "", e); printf "%d passed, %d failed\n", t - f - e, f + e }' test-output.txt
+awk '/Total: [0-9]+/ { for (i = 1; i <= NF; i++) { if ($i == "Total:") t = $(i+1); if ($i == "Failed:") f = $(i+1); if ($i == "Errors:") e = $(i+1); if ($i == "Skipped:") k = $(i+1) }
+     gsub(",", "", t); gsub(",", "", f); gsub(",", "", e); gsub(",", "", k); printf "%d passed, %d failed, %d skipped\n", t - f - e - k, f + e, k }' test-output.txt
 exit $status
