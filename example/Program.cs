@@ -7,7 +7,7 @@ namespace Example
 {
     static partial class Program
     {
-        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink";
+        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>";
 
         [STAThread]
         static int Main(string[] args)
@@ -22,6 +22,13 @@ namespace Example
                 switch (args[0])
                 {
                     case "dblink": return DbLink();
+                    case "init": return Init();
+                    case "dept": return DeptOrSpec(true, Arg(args, 1));
+                    case "spec": return DeptOrSpec(false, Arg(args, 1));
+                    case "doctypes": return Lookups(true);
+                    case "pbsnames": return Lookups(false);
+                    case "user": return User(false, args[1]);
+                    case "userid": return User(true, args[1]);
                     default:
                         Console.WriteLine(Usage);
                         return 2;
@@ -32,6 +39,11 @@ namespace Example
                 Console.WriteLine("failed: " + ex.Message);
                 return 1;
             }
+        }
+
+        static string Arg(string[] args, int i)
+        {
+            return args.Length > i ? args[i] : null;
         }
     }
 }
