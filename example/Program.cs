@@ -7,7 +7,7 @@ namespace Example
 {
     static partial class Program
     {
-        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink";
+        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, upload <xml>";
 
         [STAThread]
         static int Main(string[] args)
@@ -22,6 +22,7 @@ namespace Example
                 switch (args[0])
                 {
                     case "dblink": return DbLink();
+                    case "upload": return Upload(args[1]);
                     default:
                         Console.WriteLine(Usage);
                         return 2;

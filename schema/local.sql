@@ -1,7 +1,8 @@
 -- Local database file (db/local.db), section ORACLE_EXDB_CONFIG of dbConfig/DBConfig.bc.
 -- The _T tables are local copies of the ERP CUX_CAD_*_V views: the downloads (melviFen) fill
 -- them through the database link ERPLINK and the upload (brareDor) reads them back.
--- LAST_LOADED_DATE exists only here. DUAL is a one-row table.
+-- LAST_LOADED_DATE exists only here. DUAL is a one-row table, and so is CUX_CAD_BATCH_T (the
+-- upload's update of the batch number it used has no where clause).
 -- Dates are text 'yyyy-MM-dd HH:mm:ss'.
 -- Create with: sqlite3 db/local.db < schema/local.sql
 
@@ -15,6 +16,7 @@ CREATE TABLE cux_cad_last_loadeddata_info_t (
 CREATE TABLE CUX_CAD_BATCH_T (
   BATCH_NUM INTEGER
 );
+INSERT INTO CUX_CAD_BATCH_T VALUES (NULL);
 
 CREATE TABLE CUX_CAD_ORGANIZATION_T (
   ORGANIZATION_ID INTEGER,

@@ -21,7 +21,7 @@ namespace Tests
                     Assert.True(r.Read());
                     Assert.Equal("Electric", r.GetString(0));
                 }
-                Assert.Equal(1, zallaNo.Common.TDBOperate.ExecData("insert into cux_cad_batch_t (batch_num) values (7)"));
+                Assert.Equal(1, zallaNo.Common.TDBOperate.ExecData("update cux_cad_batch_t set batch_num = 7"));
                 Assert.Equal(7L, TestDb.Scalar(db.Local, "select batch_num from cux_cad_batch_t"));
             }
         }

@@ -93,6 +93,7 @@ namespace brareDor
                 if (xmlPbsRoot != null)
                 {
                     UpLoadPBSNodes(xmlPbsRoot);
+                    m_dbAccess.SaveBatchNum();
                 }
             }
             catch

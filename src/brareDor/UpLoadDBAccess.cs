@@ -578,7 +578,7 @@ namespace brareDor
             // These two columns are always written. 'NEW' is the state that makes the ERP pick the
             // row up.
             sbFirstPart.Append(",UPLOAD_BATCH_ID");
-            sbSecondPart.Append("," + PBSNode.BatchNum);
+            sbSecondPart.Append("," + this.m_batchNum);
 
             sbFirstPart.Append(",PROCESS_FLAG");
             sbSecondPart.Append(",'NEW'");
