@@ -7,7 +7,7 @@ namespace Example
 {
     static partial class Program
     {
-        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>";
+        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, upload <xml>";
 
         [STAThread]
         static int Main(string[] args)
@@ -29,6 +29,7 @@ namespace Example
                     case "pbsnames": return Lookups(false);
                     case "user": return User(false, args[1]);
                     case "userid": return User(true, args[1]);
+                    case "upload": return Upload(args[1]);
                     default:
                         Console.WriteLine(Usage);
                         return 2;

@@ -84,7 +84,7 @@ namespace Tests
         {
             zallaNo.Common.TDBOperate.CloseOracleConn();
             zallaNo.Common.TDBOperate.CloseOracleERPConn();
-            try { zallaNo.CommClass.TDBOperate.CloseOracleConn(); } catch (NullReferenceException) { }
+            TelvaRio.WELREVELQueryClass.CloseDataBase();
         }
 
         public void Dispose()
