@@ -11,7 +11,7 @@ namespace zallaNo.ProjBussiness
         {
             bool b = false;
             string sFileName = System.Windows.Forms.Application.StartupPath;
-            int i = sFileName.LastIndexOf('\\');
+            int i = sFileName.LastIndexOf(Path.DirectorySeparatorChar);
             sFileName = sFileName.Substring(0, i + 1);
             sFileName = sFileName + "bctxt\\selpara.xml";
             if (!File.Exists(sFileName))
