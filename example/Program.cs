@@ -2,12 +2,13 @@
 // libraries and calls them), one command a job. Run it from the repository root (see README),
 // so that DBConfig.bc's relative DATABASE_NAME paths and bctxt/ are found.
 using System;
+using TelvaRio;
 
 namespace Example
 {
     static partial class Program
     {
-        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, upload <xml>";
+        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, users, pickuser, projects, pickproject, materials, upload <xml>";
 
         [STAThread]
         static int Main(string[] args)
@@ -29,6 +30,11 @@ namespace Example
                     case "pbsnames": return Lookups(false);
                     case "user": return User(false, args[1]);
                     case "userid": return User(true, args[1]);
+                    case "users": return Show(WELREVELQueryClass.ShowUserDataQuery);
+                    case "pickuser": return Pick(WELREVELQueryClass.GetUserInfo);
+                    case "projects": return Show(WELREVELQueryClass.ShowProjMapDataQuery);
+                    case "pickproject": return Pick(WELREVELQueryClass.GetProjMapInfo);
+                    case "materials": return Show(WELREVELQueryClass.ShowMaterielDataQuery);
                     case "upload": return Upload(args[1]);
                     default:
                         Console.WriteLine(Usage);
