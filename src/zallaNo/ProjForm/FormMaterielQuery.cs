@@ -29,7 +29,7 @@ namespace zallaNo.ProjForm
         {
             SeleCatalogNode = e.Node;
             CMaterielQuery.AddItemCatalog_TreeView(treeViewCatalog, e.Node);
-            nPageCount = (CMaterielQuery.GetCount(e.Node.Tag.ToString()) + nPageRows - 1) / nPageRows;
+            nPageCount = Math.Max(1, (CMaterielQuery.GetCount(e.Node.Tag.ToString()) + nPageRows - 1) / nPageRows);
             ShowPage(1);
         }
 
