@@ -7,7 +7,7 @@ namespace Example
 {
     static partial class Program
     {
-        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, upload <xml>";
+        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, upload <xml>, pbs [map.xml], selectpbs <project> <pbsPlace> [map.xml], selectmaterial <project> <pbsPlace>";
 
         [STAThread]
         static int Main(string[] args)
@@ -30,6 +30,9 @@ namespace Example
                     case "user": return User(false, args[1]);
                     case "userid": return User(true, args[1]);
                     case "upload": return Upload(args[1]);
+                    case "pbs": return Pbs(Arg(args, 1));
+                    case "selectpbs": return Select(true, args[1], args[2], Arg(args, 3));
+                    case "selectmaterial": return Select(false, args[1], args[2], null);
                     default:
                         Console.WriteLine(Usage);
                         return 2;

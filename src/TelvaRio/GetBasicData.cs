@@ -278,11 +278,11 @@ namespace TelvaRio
                     _sList.Add(_FormMateri.textBoxValue3.Text.Trim());
                     try
                     {
-                        // A failure while writing is swallowed and leads to false with no message
-                        // and no log entry. Only failures around the dialog itself are logged and
-                        // shown to the user.
-                        zallaNo.ProjBussiness.OpraterXMLFile.WriteMaterielXMLFile(_sList);
-                        blel = true;
+                        // The writer's result is returned (false when selpara.xml is missing, which
+                        // the writer reports itself). An exception while writing is swallowed and
+                        // leads to false with no log entry. Only failures around the dialog itself
+                        // are logged and shown to the user.
+                        blel = zallaNo.ProjBussiness.OpraterXMLFile.WriteMaterielXMLFile(_sList);
                     }
                     catch
                     { }
@@ -340,8 +340,7 @@ namespace TelvaRio
                     }
                     try
                     {
-                        zallaNo.ProjBussiness.OpraterXMLFile.WriteMaterielXMLFile(_sList);
-                        blel = true;
+                        blel = zallaNo.ProjBussiness.OpraterXMLFile.WriteMaterielXMLFile(_sList);
                     }
                     catch
                     { }

@@ -1049,7 +1049,7 @@ namespace zallaNo.ProjBussiness
                 _ItemTree.SubItems.Add(_MateCreterialItem.SubItems[4].Text);                //基本计量单位
                 _ItemTree.SubItems.Add(_MateCreterialItem.SubItems[5].Text);                //物料组,物料类别
                 _ItemTree.SubItems.Add("");//物料终止申请时间
-                _ItemTree.SubItems.Add(_NewList[8]);                                        //物料INVENTORY_ITEM_ID
+                _ItemTree.SubItems.Add(_NewList[1]);                                        //物料GUID
                 _ItemTree.SubItems.Add(_MateCreterialItem.SubItems[7].Text);//bas_number
                 _ItemTree.SubItems.Add("");//分组GUID
 

@@ -288,7 +288,7 @@ namespace zallaNo.ProjForm
             {
                 TextBox NumtextBox = new TextBox();     // 数字
                 NumtextBox.BackColor = Color.LemonChiffon;
-                NumtextBox.Text = e.Item.SubItems[2].Text;
+                NumtextBox.Text = e.Item.SubItems[1].Text;
                 // The IME is turned off so full-width input methods cannot enter non-ASCII digits.
                 NumtextBox.ImeMode = ImeMode.Off;
 

@@ -1,0 +1,43 @@
+// The PBS jobs of the query library (Q2, Q9, Q10, Q11), called through TelvaRio.WELREVELQueryClass
+// as the host calls them, inside Query(...).
+using System;
+using System.IO;
+using System.Windows.Forms;
+using TelvaRio;
+
+namespace Example
+{
+    static partial class Program
+    {
+        /// <summary>Q2 and Q9: the map XML opened when one is given, then the PBS dialog.</summary>
+        static int Pbs(string mapXml)
+        {
+            return Query(() =>
+            {
+                OpenMap(mapXml);
+                WELREVELQueryClass.ShowPBSDataQuery();
+                return 0;
+            });
+        }
+
+        /// <summary>Q10 (SelectMaterialFromPBS) and Q11 (SelectMaterial): the result and what bctxt/selpara.xml holds.</summary>
+        static int Select(bool fromPBS, string project, string pbsPlace, string mapXml)
+        {
+            return Query(() =>
+            {
+                OpenMap(mapXml);
+                bool ok = fromPBS ? WELREVELQueryClass.SelectMaterialFromPBS(project, pbsPlace) : WELREVELQueryClass.SelectMaterial(project, pbsPlace);
+                Console.WriteLine((fromPBS ? "SelectMaterialFromPBS: " : "SelectMaterial: ") + ok);
+                string selpara = Path.Combine(Path.GetDirectoryName(Application.StartupPath), "bctxt", "selpara.xml");
+                Console.WriteLine(File.Exists(selpara) ? selpara + ":\n" + File.ReadAllText(selpara) : selpara + " is missing");
+                return ok ? 0 : 1;
+            });
+        }
+
+        static void OpenMap(string mapXml)
+        {
+            if (mapXml != null)
+                Console.WriteLine("OpenMapXML: " + WELREVELQueryClass.OpenMapXML(mapXml));
+        }
+    }
+}

@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using TelvaRio;
+using Xunit;
+using zallaNo.ProjForm;
+
+namespace Tests
+{
+    /// <summary>The PBS jobs: Q2 (OpenMapXML), Q9 (FormPBSQuery), Q10 (SelectMaterialFromPBS), Q11 (SelectMaterial),
+    /// on the README's sample rows (example/sample-erp.sql) and a copy of example/sample-map.xml.</summary>
+    public class PBSTests
+    {
+        static readonly string Selpara = Path.Combine(Path.GetDirectoryName(Application.StartupPath), "bctxt", "selpara.xml");
+
+        [Fact]
+        public void OpenMapXMLAddsTheMapsRowsToThePBSDialog()
+        {
+            using (TestDb db = Sample())
+            {
+                Assert.False(WELREVELQueryClass.OpenMapXML(Path.Combine(db.Dir, "missing.xml")));
+                Assert.True(WELREVELQueryClass.OpenMapXML(Map(db)));
+                string[] rows = null;
+                Drive(() => { WELREVELQueryClass.ShowPBSDataQuery(); return 0; }, OpenTop,
+                    f => rows = Tree(f, "treeListViewMaterile").GetVisibleItems().Select(i => i.Text + "|" + i.SubItems[1].Text).ToArray());
+                Assert.Equal(new[] { "Feed pump|2", "Gate valve DN50|4", "Buffer tank|1" }, rows);
+            }
+        }
+
+        [Fact]
+        public void PBSDialogSavesQuantityPropertyAddAndDeleteIntoTheMapFile()
+        {
+            using (TestDb db = Sample())
+            {
+                string map = Map(db), editor = null, added = null;
+                Assert.True(WELREVELQueryClass.OpenMapXML(map));
+                Drive(() => { WELREVELQueryClass.ShowPBSDataQuery(); return 0; }, OpenTop,
+                    f => Row(f, "Buffer tank").Selected = true,
+                    f => { TextBox box = EditCell(Tree(f, "treeListViewMaterile"), Row(f, "Buffer tank"), 1); editor = box.Text; box.Text = "3"; box.Parent.Focus(); },
+                    f => Tree(f, "treeListViewBPSPropery").Items[0].Expand(),
+                    f => Row(f, "Material").Selected = true,
+                    f =>
+                    {
+                        TextBox box = EditCell(Tree(f, "treeListViewBPSPropery"), Row(f, "Material"), 2);
+                        box.Text = "S30408";
+                        Raise(box, typeof(Control), "OnKeyUp", new KeyEventArgs(Keys.D8));
+                        box.Parent.Focus();
+                    },
+                    f => Click(f, "toolStripBPSPropery", "toolStripBut_Save"),
+                    f => Row(f, "Buffer tank").Selected = true,
+                    f => f.BeginInvoke((Action)(() => Click(f, "toolStripMaterile", "toolStripBut_Add"))),
+                    f => Find<TreeView>(f, "treeViewCatalog").SelectedNode = Find<TreeView>(f, "treeViewCatalog").Nodes[0],
+                    f => Find<TreeView>(f, "treeViewCatalog").SelectedNode = Find<TreeView>(f, "treeViewCatalog").Nodes[0].Nodes[1],
+                    f => Find<ListView>(f, "listViewMateri").Items.Cast<ListViewItem>().First(i => i.Text == "Storage tank").Selected = true,
+                    f => ((FormMaterielQuery)f).toolButSeleMateri.PerformClick(),
+                    f => { Row(f, "Storage tank").Selected = true; added = File.ReadAllText(map); },
+                    f => Click(f, "toolStripMaterile", "toolStripBut_Del"));
+                Assert.Equal("1", editor);
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(added);
+                XmlElement tank = (XmlElement)doc.SelectSingleNode("//COMPONENT[@com_guid='N-TANK']");
+                XmlElement item = (XmlElement)doc.SelectSingleNode("//ITEM[@bas_id='1005']");
+                Assert.Equal(item.GetAttribute("itm_guid"), ((XmlElement)tank.SelectSingleNode("COMPONENT[@status='I' and @cache='1']")).GetAttribute("itm_guid"));
+                Assert.Equal("20", item.SelectSingleNode("GROUPS/GROUP[@grp_id='7']/ATTRIBUTE[@att_id='71']/@value").Value);
+                doc.Load(map);
+                tank = (XmlElement)doc.SelectSingleNode("//COMPONENT[@com_guid='N-TANK']");
+                Assert.Equal("3", tank.GetAttribute("quantity"));
+                Assert.Null(tank.SelectSingleNode("COMPONENT"));
+                Assert.Equal("S30408", doc.SelectSingleNode("//ITEM[@itm_guid='X-TANK']/GROUPS/GROUP[@grp_id='7']/ATTRIBUTE[@att_id='72']/@value").Value);
+            }
+        }
+
+        [Fact]
+        public void SelectMaterialFromPBSOpensThePlaceAndWritesTheChosenMapRow()
+        {
+            using (TestDb db = Sample())
+            {
+                Assert.True(WELREVELQueryClass.OpenMapXML(Map(db)));
+                string marked = null;
+                string written = WithSelpara("<WELREVEL_SEL><EQPMSEL><ITEMSEL PBS_GUID='old'/></EQPMSEL></WELREVEL_SEL>", () =>
+                    Assert.True(Drive(() => WELREVELQueryClass.SelectMaterialFromPBS("P100", "A-01-M"),
+                        f => marked = string.Join(",", Tree(f, "treeListViewMaterile").GetVisibleItems().Where(i => i.SubItems[0].BackColor == Color.Lavender).Select(i => i.Text)),
+                        f => Row(f, "Buffer tank").Selected = true,
+                        f => ((FormPBSQuery)f).toolButSeleMateri.PerformClick())));
+                Assert.Equal("Motor 15 kW", marked);
+                Assert.Equal("<ITEMSEL PBS_GUID=\"N-TANK\" ITM_GUID=\"X-TANK\" CODE=\"TNK-001\" NAME=\"Buffer tank\" COUNT=\"1\" />", Selected(written));
+            }
+        }
+
+        [Fact]
+        public void SelectMaterialWritesTheRowChosenThroughFormMiddleMate()
+        {
+            using (TestDb db = Sample())
+            {
+                string written = WithSelpara("<WELREVEL_SEL/>", () =>
+                    Assert.True(Drive(() => WELREVELQueryClass.SelectMaterial("P100", "A-02"),
+                        f => f.BeginInvoke((Action)(() => Find<Button>(f, "buttonSele").PerformClick())),
+                        f => ((FormPBSQuery)f).toolButSeleMateri.PerformClick(),
+                        f => Find<Button>(f, "buttonOK").PerformClick())));
+                Assert.Equal("<ITEMSEL PBS_GUID=\"N-VALVE\" ITM_GUID=\"G-VALVE\" CODE=\"VLV-001\" NAME=\"Gate valve DN50\" COUNT=\"4\" />", Selected(written));
+            }
+        }
+
+        [Fact]
+        public void MissingSelparaGivesFalseAndWritesNothing()
+        {
+            using (TestDb db = Sample())
+            {
+                Assert.Null(WithSelpara(null, () =>
+                    Assert.False(Drive(() => WELREVELQueryClass.SelectMaterialFromPBS("P100", "A-02"),
+                        f => ((FormPBSQuery)f).toolButSeleMateri.PerformClick(),
+                        f => Assert.Equal("MessageBoxForm", f.GetType().Name)))));
+            }
+        }
+
+        static TestDb Sample()
+        {
+            TestDb db = new TestDb();
+            TestDb.Exec(db.Erp, File.ReadAllText(Path.Combine(Application.StartupPath, "sample", "sample-erp.sql")));
+            Assert.True(WELREVELQueryClass.InitDateBase());
+            return db;
+        }
+
+        static string Map(TestDb db)
+        {
+            string map = Path.Combine(db.Dir, "map.xml");
+            File.Copy(Path.Combine(Application.StartupPath, "sample", "sample-map.xml"), map);
+            return map;
+        }
+
+        /// <summary>Runs job with bctxt/selpara.xml holding content (or missing); gives what it holds after, then restores it.</summary>
+        static string WithSelpara(string content, Action job)
+        {
+            string saved = File.Exists(Selpara) ? File.ReadAllText(Selpara) : null;
+            try
+            {
+                File.Delete(Selpara);
+                if (content != null) File.WriteAllText(Selpara, content);
+                job();
+                return File.Exists(Selpara) ? File.ReadAllText(Selpara) : null;
+            }
+            finally
+            {
+                if (saved != null) File.WriteAllText(Selpara, saved);
+            }
+        }
+
+        static string Selected(string selpara)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(selpara);
+            return Assert.Single(doc.SelectNodes("WELREVEL_SEL/EQPMSEL/ITEMSEL").Cast<XmlNode>()).OuterXml;
+        }
+
+        /// <summary>Runs job while a timer plays the steps, one a tick, on the form opened last (a step
+        /// that fails, e.g. as its dialog is not open yet, is tried again on the next tick); after them,
+        /// or after 100 ticks, it closes every open form. A step that opens a dialog runs through
+        /// BeginInvoke, so that the ticks go on in the dialog's loop.</summary>
+        static T Drive<T>(Func<T> job, params Action<Form>[] steps)
+        {
+            int next = 0, ticks = 0;
+            Exception error = null;
+            T result;
+            using (Timer timer = new Timer { Interval = 150 })
+            {
+                timer.Tick += delegate
+                {
+                    List<Form> open = Application.OpenForms.Cast<Form>().ToList();
+                    if (open.Count == 0) return;
+                    if (next == steps.Length || ++ticks > 100)
+                    {
+                        open[open.Count - 1].Close();
+                        return;
+                    }
+                    try
+                    {
+                        steps[next](open[open.Count - 1]);
+                        next++;
+                        error = null;
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                };
+                timer.Start();
+                result = job();
+            }
+            Assert.Null(error);
+            Assert.Equal(steps.Length, next);
+            Assert.Empty(Application.OpenForms);
+            return result;
+        }
+
+        static void OpenTop(Form f)
+        {
+            TreeListViewItem project = (TreeListViewItem)Tree(f, "treeListViewPBS").Items[0];
+            project.Expand();
+            project.Items[0].Selected = true;
+        }
+
+        static T Find<T>(Form f, string name) where T : Control
+        {
+            return (T)f.Controls.Find(name, true)[0];
+        }
+
+        static TreeListView Tree(Form f, string name)
+        {
+            return Find<TreeListView>(f, name);
+        }
+
+        static TreeListViewItem Row(Form f, string text)
+        {
+            return Tree(f, "treeListViewMaterile").GetVisibleItems().Concat(Tree(f, "treeListViewBPSPropery").GetVisibleItems()).First(i => i.Text == text);
+        }
+
+        /// <summary>A click on a tool strip's button, which the form handles in the strip's ItemClicked.</summary>
+        static void Click(Form f, string toolStrip, string button)
+        {
+            ToolStrip strip = Find<ToolStrip>(f, toolStrip);
+            Raise(strip, typeof(ToolStrip), "OnItemClicked", new ToolStripItemClickedEventArgs(strip.Items[button]));
+        }
+
+        /// <summary>A click on a cell of the selected row, as the user edits it; gives the editor.</summary>
+        static TextBox EditCell(TreeListView tree, TreeListViewItem item, int column)
+        {
+            int y = item.Bounds.Y + 2, x = Enumerable.Range(0, 3000).First(i => tree.GetColumnAt(new Point(i, y)) == column) + 2;
+            Raise(tree, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            return tree.Controls.OfType<TextBox>().Single();
+        }
+
+        static void Raise(Control c, Type type, string method, EventArgs e)
+        {
+            type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+        }
+    }
+}
