@@ -8,7 +8,7 @@ namespace Example
 {
     static partial class Program
     {
-        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, users, pickuser, projects, pickproject, materials, upload <xml>";
+        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, users, pickuser, projects, pickproject, materials, pbs [map.xml], selectpbs <project> <pbsPlace> [map.xml], selectmaterial <project> <pbsPlace>, upload <xml>";
 
         [STAThread]
         static int Main(string[] args)
@@ -36,6 +36,9 @@ namespace Example
                     case "pickproject": return Pick(WELREVELQueryClass.GetProjMapInfo);
                     case "materials": return Show(WELREVELQueryClass.ShowMaterielDataQuery);
                     case "upload": return Upload(args[1]);
+                    case "pbs": return Pbs(Arg(args, 1));
+                    case "selectpbs": return Select(true, args[1], args[2], Arg(args, 3));
+                    case "selectmaterial": return Select(false, args[1], args[2], null);
                     default:
                         Console.WriteLine(Usage);
                         return 2;
