@@ -7,7 +7,7 @@ namespace Example
 {
     static partial class Program
     {
-        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink";
+        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, download-materials [parentGroupId], download-projects <customerId>, download-pos";
 
         [STAThread]
         static int Main(string[] args)
@@ -22,6 +22,9 @@ namespace Example
                 switch (args[0])
                 {
                     case "dblink": return DbLink();
+                    case "download-materials" when args.Length <= 2: return DownloadMaterials(args);
+                    case "download-projects" when args.Length == 2: return DownloadProjects(long.Parse(args[1]));
+                    case "download-pos": return DownloadPos();
                     default:
                         Console.WriteLine(Usage);
                         return 2;

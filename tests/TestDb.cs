@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
 
@@ -83,6 +84,9 @@ namespace Tests
         public static void CloseAll()
         {
             zallaNo.Common.TDBOperate.CloseOracleConn();
+            // ExecDataTran leaves the local connection closed but kept (with the last test's file),
+            // and CloseOracleConn drops only an open one.
+            typeof(zallaNo.Common.TDBOperate).GetProperty("OraConn", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             zallaNo.Common.TDBOperate.CloseOracleERPConn();
             try { zallaNo.CommClass.TDBOperate.CloseOracleConn(); } catch (NullReferenceException) { }
         }

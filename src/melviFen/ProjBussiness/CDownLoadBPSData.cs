@@ -194,8 +194,8 @@ namespace melviFen.ProjBussiness
             sbSql.Append(" from CUX_CAD_DELIVERABLES_V@ERPLINK t ");
             sbSql.Append(" where ");
             sbSql.Append("t.PROJECT_ID = " + projectId);
-            sbSql.Append(" and ");
-            sbSql.Append("t.LAST_UPDATE_DATE >= " + TCommFunction.DateTimeToSQLStr(lastLoadedTime));
+            sbSql.Append(" and t.PROJ_ELEMENT_ID in (select t.PROJ_ELEMENT_ID from CUX_CAD_DELIVERABLES_V@ERPLINK t where t.PROJECT_ID = " + projectId + " and ");
+            sbSql.Append("t.LAST_UPDATE_DATE >= " + TCommFunction.DateTimeToSQLStr(lastLoadedTime) + ")");
 
             TDBOperate.ExecDataTran(sbSql.ToString());
         }

@@ -39,7 +39,7 @@ namespace melviFen.ProjBussiness
             string erpTable = "CUX_CAD_PEOPLE_V";
             string localTable = "CUX_CAD_PEOPLE_T";
             // Rows are replaced by organization, so all people of a touched department are deleted
-            // together before the changed rows are inserted.
+            // and copied again together.
             string colKeyName = "ORGANIZATION_ID"; //PEOPLE_ID可能会一个人员对应多个部门，所以不能分开下载
             string InsertColNames = "PERSON_ID,EMPLOYEE_NUMBER,FULL_NAME,ORGANIZATION_ID,SPECIALITY,EFFECTIVE_START_DATE,LAST_UPDATE_DATE,EFFECTIVE_END_DATE,PINYIN_NAME,ENGLISH_NAME";
             string colLastUpdatedTimeName = "LAST_UPDATE_DATE";
@@ -91,7 +91,7 @@ namespace melviFen.ProjBussiness
         /// <summary>
         /// Builds two statements, a delete then an insert, separated by ';' and run in one call.
         /// The delete removes every local row whose key appears in any ERP row changed since
-        /// lastLoadedTime; the insert copies only those changed rows. The comparison is &gt;=, so
+        /// lastLoadedTime; the insert copies every ERP row with those keys. The comparison is &gt;=, so
         /// rows stamped exactly at the last load time are copied again, and the delete-first order
         /// keeps that from leaving duplicates. Table and column names are joined in as text and
         /// must be plain identifiers.
@@ -110,7 +110,7 @@ namespace melviFen.ProjBussiness
 //                                    )
 //             2.insert into LocalTable(insertColNames)
 //               select distinct Et.colName1, Et.colName2, ....., Et.colNameN from ErpTable@ERPLINK Et
-//               where Et.colLastUpdatedTimeName >= lastLoadedTime
+//               where Et.colKeyName in (select Et.colKeyName from ErpTable@ERPLINK Et where Et.colLastUpdatedTimeName >= lastLoadedTime)
 
             strBuilder.Append("delete from " + LocalTable);
             strBuilder.Append(" where " + colKeyName + " in (");
@@ -135,10 +135,10 @@ namespace melviFen.ProjBussiness
             strBuilder.Replace(',',' ',strBuilder.Length - 1, 1);
 
             strBuilder.Append(" from " + ErpTable + "@ERPLINK Et ");
-            strBuilder.Append("where ");
+            strBuilder.Append("where Et." + colKeyName + " in (select Et." + colKeyName + " from " + ErpTable + "@ERPLINK Et where ");
             // Must use the same column and time as the delete, so the deleted keys and the
             // inserted rows match.
-            strBuilder.Append("Et." + colLastUpdatedTimeName + " >= " + TCommFunction.DateTimeToSQLStr(lastLoadedTime));
+            strBuilder.Append("Et." + colLastUpdatedTimeName + " >= " + TCommFunction.DateTimeToSQLStr(lastLoadedTime) + ")");
 
             try
             {
