@@ -8,7 +8,7 @@ namespace Example
 {
     static partial class Program
     {
-        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, users, pickuser, projects, pickproject, materials, pbs [map.xml], selectpbs <project> <pbsPlace> [map.xml], selectmaterial <project> <pbsPlace>, upload <xml>";
+        const string Usage = "usage: example.exe <command> [arguments]; commands: dblink, download-materials [parentGroupId], download-projects <customerId>, download-pos, init, dept [where], spec [where], doctypes, pbsnames, user <number>, userid <id>, users, pickuser, projects, pickproject, materials, pbs [map.xml], selectpbs <project> <pbsPlace> [map.xml], selectmaterial <project> <pbsPlace>, upload <xml>";
 
         [STAThread]
         static int Main(string[] args)
@@ -23,6 +23,9 @@ namespace Example
                 switch (args[0])
                 {
                     case "dblink": return DbLink();
+                    case "download-materials": return DownloadMaterials(Arg(args, 1));
+                    case "download-projects": return DownloadProjects(long.Parse(args[1]));
+                    case "download-pos": return DownloadPos();
                     case "init": return Init();
                     case "dept": return DeptOrSpec(true, Arg(args, 1));
                     case "spec": return DeptOrSpec(false, Arg(args, 1));
