@@ -1,54 +1,14 @@
 using System;
 using System.Linq;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using TelvaRio;
 using Xunit;
-using zallaNo.ProjForm;
 
 namespace Tests
 {
     /// <summary>The query API's dialogs Q6, Q7, Q8, each driven by a timer while it is shown.</summary>
-    public class DialogTests
+    public class DialogTests : Dialogs
     {
-        /// <summary>Runs show (which shows a modal T) while a timer hands the shown form once to act; a
-        /// second timer closes every open form (message boxes too) after 20 s, so that no test hangs.</summary>
-        static void Drive<T>(Action show, Action<T> act) where T : Form
-        {
-            ExceptionDispatchInfo failure = null;
-            bool acted = false;
-            using (Timer driver = new Timer { Interval = 200 })
-            using (Timer watchdog = new Timer { Interval = 20000 })
-            {
-                driver.Tick += delegate
-                {
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (form == null || acted) return;
-                    acted = true;
-                    try { act(form); }
-                    catch (Exception ex) { failure = ExceptionDispatchInfo.Capture(ex); CloseAll(); }
-                };
-                watchdog.Tick += delegate { CloseAll(); };
-                driver.Start();
-                watchdog.Start();
-                try { show(); }
-                finally { CloseAll(); }
-            }
-            if (failure != null) failure.Throw();
-            Assert.True(acted, typeof(T).Name + " was not shown");
-        }
-
-        static void CloseAll()
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                f.Close();
-        }
-
-        static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         static void Click(Form form, string button)
         {
             Find<ToolStrip>(form, "toolStrip1").Items[button].PerformClick();
@@ -69,7 +29,7 @@ namespace Tests
                     + "insert into CUX_CAD_PEOPLE_V (PERSON_ID, EMPLOYEE_NUMBER, FULL_NAME, ORGANIZATION_ID, SPECIALITY, PINYIN_NAME, ENGLISH_NAME) values "
                     + "(1, 'E001', '张三', 1, 'P', 'zhangsan', 'Zhang San'), (2, 'E002', '李四', 2, 'P', 'lisi', 'Li Si'), (3, 'E003', '王五', 2, null, 'wangwu', null)");
                 Assert.True(WELREVELQueryClass.InitDateBase());
-                Drive<FormUserQuery>(WELREVELQueryClass.ShowUserDataQuery, form =>
+                Drive(() => { WELREVELQueryClass.ShowUserDataQuery(); return 0; }, form =>
                 {
                     TreeView depts = Find<TreeView>(form, "treeViewDept");
                     Assert.Equal(new[] { "Civil", "Piping" }, depts.Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -79,8 +39,7 @@ namespace Tests
                     Assert.Equal("E003", people.Items[1].Text);
                     form.Close();
                 });
-                ListViewItem chosen = null;
-                Drive<FormUserQuery>(() => chosen = WELREVELQueryClass.GetUserInfo(), form =>
+                ListViewItem chosen = Drive(() => WELREVELQueryClass.GetUserInfo(), form =>
                 {
                     TreeView depts = Find<TreeView>(form, "treeViewDept");
                     depts.SelectedNode = depts.Nodes[1];
@@ -106,7 +65,7 @@ namespace Tests
                     + "('P100', 'Plant', 100, 'DLV-2', 'Piping plan', 6, 'T2', 3, 'Design', 'Piping', 'I', 'Pipes', 'D2', 'A2', 'Area two', 'ISO', 'Isometric'),"
                     + "('P200', 'Port', 200, 'DLV-3', 'Quay', 7, 'T3', 3, 'Design', 'Civil', 'C', 'Civil', 'D1', 'A3', 'Area three', 'DWG', 'Drawing')");
                 Assert.True(WELREVELQueryClass.InitDateBase());
-                Action<FormProjQuery> openPlant = form =>
+                Action<Form> openPlant = form =>
                 {
                     TreeView projects = Find<TreeView>(form, "treeViewProj");
                     projects.Nodes[0].Expand();
@@ -115,14 +74,13 @@ namespace Tests
                     Assert.Equal("Parent", parent.Text);
                     projects.SelectedNode = parent.Nodes["P100"];
                 };
-                Drive<FormProjQuery>(WELREVELQueryClass.ShowProjMapDataQuery, form =>
+                Drive(() => { WELREVELQueryClass.ShowProjMapDataQuery(); return 0; }, form =>
                 {
                     openPlant(form);
                     Assert.Equal(new[] { "DLV-1", "DLV-2" }, Find<ListView>(form, "listViewMap").Items.Cast<ListViewItem>().Select(i => i.Text));
                     form.Close();
                 });
-                ListViewItem chosen = null;
-                Drive<FormProjQuery>(() => chosen = WELREVELQueryClass.GetProjMapInfo(), form =>
+                ListViewItem chosen = Drive(() => WELREVELQueryClass.GetProjMapInfo(), form =>
                 {
                     openPlant(form);
                     Find<ListView>(form, "listViewMap").Items[1].Selected = true;
@@ -146,7 +104,7 @@ namespace Tests
                     + "(1051, 2, 'HEAD', 7, '扬程', '性能', '20', 'g51'), (1051, 2, 'FLOW', 7, '流量', '性能', '10', 'g51'), (1052, 2, 'FLOW', 7, '流量', '性能', '99', 'g52');"
                     + "insert into CUX_CAD_ITEM_ATTRIBUTES_V (ATTRIBUTE_GROUP_ID_GUI, SEQUENCE_GUI, ATTRIBUTE_NAME, DATA_TYPE) values (7, 1, 'FLOW', 'N'), (7, 2, 'HEAD', 'N')");
                 Assert.True(WELREVELQueryClass.InitDateBase());
-                Drive<FormMaterielQuery>(WELREVELQueryClass.ShowMaterielDataQuery, form =>
+                Drive(() => { WELREVELQueryClass.ShowMaterielDataQuery(); return 0; }, form =>
                 {
                     TreeView groups = Find<TreeView>(form, "treeViewCatalog");
                     groups.SelectedNode = groups.Nodes[0];

@@ -14,7 +14,7 @@ namespace Tests
 {
     /// <summary>The PBS jobs: Q2 (OpenMapXML), Q9 (FormPBSQuery), Q10 (SelectMaterialFromPBS), Q11 (SelectMaterial),
     /// on the README's sample rows (example/sample-erp.sql) and a copy of example/sample-map.xml.</summary>
-    public class PBSTests
+    public class PBSTests : Dialogs
     {
         static readonly string Selpara = Path.Combine(Path.GetDirectoryName(Application.StartupPath), "bctxt", "selpara.xml");
 
@@ -157,56 +157,11 @@ namespace Tests
             return Assert.Single(doc.SelectNodes("WELREVEL_SEL/EQPMSEL/ITEMSEL").Cast<XmlNode>()).OuterXml;
         }
 
-        /// <summary>Runs job while a timer plays the steps, one a tick, on the form opened last (a step
-        /// that fails, e.g. as its dialog is not open yet, is tried again on the next tick); after them,
-        /// or after 100 ticks, it closes every open form. A step that opens a dialog runs through
-        /// BeginInvoke, so that the ticks go on in the dialog's loop.</summary>
-        static T Drive<T>(Func<T> job, params Action<Form>[] steps)
-        {
-            int next = 0, ticks = 0;
-            Exception error = null;
-            T result;
-            using (Timer timer = new Timer { Interval = 150 })
-            {
-                timer.Tick += delegate
-                {
-                    List<Form> open = Application.OpenForms.Cast<Form>().ToList();
-                    if (open.Count == 0) return;
-                    if (next == steps.Length || ++ticks > 100)
-                    {
-                        open[open.Count - 1].Close();
-                        return;
-                    }
-                    try
-                    {
-                        steps[next](open[open.Count - 1]);
-                        next++;
-                        error = null;
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                };
-                timer.Start();
-                result = job();
-            }
-            Assert.Null(error);
-            Assert.Equal(steps.Length, next);
-            Assert.Empty(Application.OpenForms);
-            return result;
-        }
-
         static void OpenTop(Form f)
         {
             TreeListViewItem project = (TreeListViewItem)Tree(f, "treeListViewPBS").Items[0];
             project.Expand();
             project.Items[0].Selected = true;
-        }
-
-        static T Find<T>(Form f, string name) where T : Control
-        {
-            return (T)f.Controls.Find(name, true)[0];
         }
 
         static TreeListView Tree(Form f, string name)
