@@ -14,7 +14,8 @@ namespace Example
         {
             return Query(() =>
             {
-                OpenMap(mapXml);
+                if (!OpenMap(mapXml))
+                    return 1;
                 WELREVELQueryClass.ShowPBSDataQuery();
                 return 0;
             });
@@ -25,7 +26,8 @@ namespace Example
         {
             return Query(() =>
             {
-                OpenMap(mapXml);
+                if (!OpenMap(mapXml))
+                    return 1;
                 bool ok = fromPBS ? WELREVELQueryClass.SelectMaterialFromPBS(project, pbsPlace) : WELREVELQueryClass.SelectMaterial(project, pbsPlace);
                 Console.WriteLine((fromPBS ? "SelectMaterialFromPBS: " : "SelectMaterial: ") + ok);
                 string selpara = Path.Combine(Path.GetDirectoryName(Application.StartupPath), "bctxt", "selpara.xml");
@@ -34,10 +36,14 @@ namespace Example
             });
         }
 
-        static void OpenMap(string mapXml)
+        /// <summary>False when a map is given and does not open: the host goes no further with it.</summary>
+        static bool OpenMap(string mapXml)
         {
-            if (mapXml != null)
-                Console.WriteLine("OpenMapXML: " + WELREVELQueryClass.OpenMapXML(mapXml));
+            if (mapXml == null)
+                return true;
+            bool opened = WELREVELQueryClass.OpenMapXML(mapXml);
+            Console.WriteLine("OpenMapXML: " + opened);
+            return opened;
         }
     }
 }

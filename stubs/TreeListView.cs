@@ -120,12 +120,6 @@ namespace System.Windows.Forms
                 Toggle();
         }
 
-        public void Collapse()
-        {
-            if (expanded)
-                Toggle();
-        }
-
         // Raises BeforeExpand or BeforeCollapse, then shows or hides the rows below this item.
         internal void Toggle()
         {

@@ -5,9 +5,9 @@ using System.Text;
 namespace zallaNo.CommClass
 {
     /// <summary>
-    /// Decrypts DATABASE_USER_NAME and DATABASE_PASSWORD as the database connection tool writes them
-    /// into DBConfig.bc: Base64 of the UTF-8 text under AES-128-CBC with PKCS7 padding and the fixed
-    /// key and IV below.
+    /// Decrypts the two encrypted values of DBConfig.bc, DATABASE_USER_NAME and DATABASE_PASSWORD:
+    /// each is Base64 of the UTF-8 text under AES-128-CBC with PKCS7 padding, with this project's own
+    /// fixed key and IV below.
     /// </summary>
     public class TEncrypt
     {
@@ -15,7 +15,7 @@ namespace zallaNo.CommClass
         private static readonly byte[] IV = { 0xce, 0xed, 0xf5, 0xd9, 0xd5, 0x85, 0x22, 0x19, 0xda, 0x01, 0x49, 0x26, 0x65, 0x5a, 0x96, 0x0f };
 
         /// <summary>
-        /// Throws FormatException or CryptographicException for text the tool did not write.
+        /// Throws FormatException or CryptographicException for text not encrypted this way.
         /// </summary>
         public static string Decrypt(string strText)
         {
