@@ -116,9 +116,12 @@ namespace Tests
                 TestDb.Exec(db.Erp, "update CUX_CAD_DELIVERABLES_V set DLV_NAME = 'Layout B', LAST_UPDATE_DATE = " + Later + " where DLV_NUMBER = 'D-1';" +
                     "update CUX_CAD_DELIVERABLES_V set DLV_NAME = 'unseen' where DLV_NUMBER = 'D-3'; update CUX_CAD_PROJECT_PBS_V set LAST_UPDATE_DATE = " + Later + ";" +
                     "insert into CUX_CAD_PBS_STRUCTURES_V (PARENT_ITEM_GUID, COMPONENT_ITEM_GUID, STRUCTURE_TYPE_NAME, STRUCT_NAME) values ('G-C', 'G-D', 'PBS', 'Main')");
+                // G-C also stands in another structure, which the download of Main leaves alone.
+                TestDb.Exec(db.Local, "insert into CUX_CAD_PBS_STRUCTURES_T (PARENT_ITEM_GUID, COMPONENT_ITEM_GUID, STRUCTURE_TYPE_NAME, STRUCT_NAME) values ('G-Q', 'G-C', 'PBS', 'Other')");
                 DownloadProjects(7);
                 Assert.Equal("Layout B,Section,Isometric", Column(db.Local, "select DLV_NAME from CUX_CAD_DELIVERABLES_T order by DLV_NUMBER"));
-                Assert.Equal("G-B,G-C,G-D", Column(db.Local, "select COMPONENT_ITEM_GUID from CUX_CAD_PBS_STRUCTURES_T order by 1"));
+                Assert.Equal("G-B,G-C,G-D", Column(db.Local, "select COMPONENT_ITEM_GUID from CUX_CAD_PBS_STRUCTURES_T where STRUCT_NAME = 'Main' order by 1"));
+                Assert.Equal("G-Q", Column(db.Local, "select PARENT_ITEM_GUID from CUX_CAD_PBS_STRUCTURES_T where STRUCT_NAME = 'Other'"));
             }
         }
 

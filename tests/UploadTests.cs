@@ -12,7 +12,7 @@ namespace Tests
     public class UploadTests
     {
         // Under a node N that is not sent: c1 (cache 1, its ITEM with two groups), c2 (cache 0,
-        // filled from the local PBS row), c3 (no cache), c4 (already PROCESSED in ERP).
+        // filled from the local PBS row), c3 (no cache, no structure), c4 (already PROCESSED in ERP).
         const string Xml = @"<WELREVEL><SGTS><SGT>
   <folio number='MAP-1'><properties>
     <property key='cuxFolioDesignDeptCode' value='ORG1'/><property key='cuxFolioDesignSpecCode' value='DEP1'/><property key='xPBSCode' value='PL1'/>
@@ -27,7 +27,7 @@ namespace Tests
     <COMPONENT com_guid='c0' itm_guid='g0' itm_id='100' str_type='T' str_name='R' quantity='1' uom='EA' cache='0' version='' status='N'>
       <COMPONENT com_guid='c1' itm_guid='g1' itm_id='' str_type='T' str_name='S1' quantity='2' uom='EA' cache='1' version='A' status='I'/>
       <COMPONENT com_guid='c2' itm_guid='g2' itm_id='102' str_type='T' str_name='S2' quantity='3' uom='EA' cache='0' version='' status='M'/>
-      <COMPONENT com_guid='c3' itm_guid='g3' itm_id='103' str_type='T' str_name='S3' quantity='4' uom='EA' cache='' version='' status='D'/>
+      <COMPONENT com_guid='c3' itm_guid='g3' itm_id='103' str_type='' str_name='' quantity='4' uom='EA' cache='' version='' status='D'/>
       <COMPONENT com_guid='c4' itm_guid='g4' itm_id='104' str_type='T' str_name='S4' quantity='5' uom='EA' cache='0' version='' status='M'/>
     </COMPONENT>
   </PBS></PBSS>
@@ -60,6 +60,10 @@ namespace Tests
                     Lines(db.Cux, @"select ATTRIBUTE_GROUP_ID, USER_ATTRIBUTE_ID, ATTRIBUTE_NAME, USER_ATTRIBUTE_NAME, USER_GROUP_NAME, USER_ATTRIBUTE_VALUE,
                         ACTION, BASE_ITEM_ID, ITEM_CATALOG_GROUP_ID, UPLOAD_BATCH_ID, PROCESS_FLAG from CUX_CAD_ITEM_ATTRIBUTES_ACT where GUID = 'g1' order by 1, 2"));
                 Assert.Equal(41L, TestDb.Scalar(db.Local, "select BATCH_NUM from CUX_CAD_BATCH_T"));
+
+                // Again, made with the parameterless constructor: each sent row is replaced, c3 too.
+                new CUploadPBSData { XmlFile = xml }.UpLoadAllPBSNodesToErp();
+                Assert.Equal(new[] { "c1|42", "c2|42", "c3|42", "c4|5" }, Lines(db.Cux, "select GUID, UPLOAD_BATCH_ID from CUX_CAD_PBS_STRUCTURES_ACT order by GUID"));
             }
         }
 

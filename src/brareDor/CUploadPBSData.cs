@@ -30,16 +30,15 @@ namespace brareDor
 
         public CUploadPBSData()
         {
-            // The parameterless constructor only opens data access. The constructor taking a file
-            // also creates the item dictionary that ReadItems clears and fills.
+            // Opens data access and creates the item dictionary that ReadItems clears and fills.
             m_dbAccess = new UpLoadDBAccess();
+            m_itemDic = new Dictionary<string, CUpLoadedItem>();
         }
 
         public CUploadPBSData(string xmlFile)
             : this()
         {
             m_sXmlFile = xmlFile;
-            m_itemDic = new Dictionary<string, CUpLoadedItem>();
         }
 
         /// <summary>

@@ -436,8 +436,7 @@ namespace brareDor
             sbSecondPart.Append("'" + Quote(PBSNode.ItemGuid) + "'");
 
             // Empty or null strings leave the column out, so the table default applies. The key
-            // columns are treated the same way, which can make the inserted key differ from the
-            // key that was deleted.
+            // columns are treated the same way; GetDeletePBSNodeSQL matches such a part as NULL.
             if (!string.IsNullOrEmpty(PBSNode.StructType))
             {
                 sbFirstPart.Append(",STRUCTURE_TYPE_NAME");
@@ -603,12 +602,12 @@ namespace brareDor
 
             sbSQL.Append("delete from ");
             sbSQL.Append(G_CUX + "CUX_CAD_PBS_STRUCTURES_ACT");
-            // This matches the four key parts checked in PBSNodeHadProcessed. A null part becomes
-            // '' in the where clause.
+            // This matches the four key parts checked in PBSNodeHadProcessed. An empty part is
+            // left out by the insert, so it matches NULL here.
             sbSQL.Append(" where COMPONENT_ITEM_GUID = '" + Quote(PBSNode.ItemGuid) + "'");
-            sbSQL.Append(" and STRUCTURE_TYPE_NAME = '" + Quote(PBSNode.StructType) + "'");
-            sbSQL.Append(" and STRUCT_NAME = '" + Quote(PBSNode.StructName) + "'");
-            sbSQL.Append(" and GUID = '" + Quote(PBSNode.ComGuid) + "'");
+            sbSQL.Append(string.IsNullOrEmpty(PBSNode.StructType) ? " and STRUCTURE_TYPE_NAME is null" : " and STRUCTURE_TYPE_NAME = '" + Quote(PBSNode.StructType) + "'");
+            sbSQL.Append(string.IsNullOrEmpty(PBSNode.StructName) ? " and STRUCT_NAME is null" : " and STRUCT_NAME = '" + Quote(PBSNode.StructName) + "'");
+            sbSQL.Append(string.IsNullOrEmpty(PBSNode.ComGuid) ? " and GUID is null" : " and GUID = '" + Quote(PBSNode.ComGuid) + "'");
             return sbSQL.ToString();
         }
         /// <summary>

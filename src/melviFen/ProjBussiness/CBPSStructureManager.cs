@@ -129,7 +129,8 @@ namespace melviFen.ProjBussiness
 
         /// <summary>
         /// Deletes every descendant of parentGUID in the current table, but not the parent row
-        /// itself; the inner query runs against the same table it deletes from.
+        /// itself; the inner query runs against the same table it deletes from, and the outer
+        /// delete keeps to the same structure and department.
         /// </summary>
         public String GetDeleteSubTreeSQL(String parentGUID, String structTypeName, String structName)
         {
@@ -139,6 +140,12 @@ namespace melviFen.ProjBussiness
             Sql.Append(GetSubTreeNodeGUIDsSQL(OptTableName,
                 parentGUID,structTypeName,structName));
             Sql.Append(" )");
+            Sql.Append(" and STRUCTURE_TYPE_NAME = '" + EscapeSqlValue(structTypeName) + "'");
+            Sql.Append(" and STRUCT_NAME = '" + EscapeSqlValue(structName) + "'");
+            if (!String.IsNullOrEmpty(CUserDeptCode.DeptCode))
+            {
+                Sql.Append(" and DEPARTMENT_CODE = '" + EscapeSqlValue(CUserDeptCode.DeptCode) + "'");
+            }
             return Sql.ToString();
         }
 

@@ -142,10 +142,11 @@ namespace melviFen.ProjBussiness
         /// </summary>
         public bool CreateProcessForLoadingDataFromErp()
         {
-            // StopDownLoad is read here and set on the worker thread with no lock, so two quick
-            // calls can both see true and start two downloads.
+            // StopDownLoad is cleared here, before the worker starts, so a second call made before
+            // the worker runs sees false and starts no second download.
             if (StopDownLoad)
             {
+                StopDownLoad = false;
                 //创建后台线程来执行下载操作
                 Thread threadDownLoad = new Thread(new ThreadStart(DownLoadDataProcess));
                 //设置为后台线程

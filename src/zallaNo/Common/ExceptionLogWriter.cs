@@ -7,8 +7,7 @@ namespace zallaNo.Common
 	public  class ExceptionLogWriter
 	{
 		/// <summary>
-		/// The file name joins year, month and day without padding, so 2024-1-12 and 2024-11-2 both
-		/// give 2024112.log and share a file.
+		/// The file name is the date as yyyyMMdd, one file a day.
 		/// </summary>
 		private static StreamWriter GetLogFileStream()
 		{
@@ -21,8 +20,7 @@ namespace zallaNo.Common
 			}
 
 
-			string fileName=folderPath+"\\"+DateTime.Now.Year
-				+DateTime.Now.Month+DateTime.Now.Day+".log";
+			string fileName=folderPath+"\\"+DateTime.Now.ToString("yyyyMMdd")+".log";
 
 			if(!File.Exists(fileName))
 			{

@@ -167,12 +167,9 @@ namespace zallaNo.Common
         public static void InitializeDataGridView(DataGridView dataGrid)
         {
             dataGrid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            // Disposing the font right after assigning it leaves the style pointing at a disposed
-            // font.
-            using (Font font = new Font(dataGrid.DefaultCellStyle.Font.FontFamily, 9, FontStyle.Bold))
-            {
-                dataGrid.ColumnHeadersDefaultCellStyle.Font = font;
-            }
+            // The header style keeps using the font, so it is not disposed here.
+            Font font = new Font(dataGrid.DefaultCellStyle.Font.FontFamily, 9, FontStyle.Bold);
+            dataGrid.ColumnHeadersDefaultCellStyle.Font = font;
             dataGrid.RowHeadersWidth = 16;
             dataGrid.ColumnHeadersHeight = 20;
             dataGrid.RowTemplate.Height = 18;
@@ -271,6 +268,8 @@ namespace zallaNo.Common
         #endregion
 
         #region 得到字母随机数
+        private static readonly Random s_random = new Random();
+
         /// <summary>
         /// 得到随机字符串
         /// </summary>
@@ -285,9 +284,8 @@ namespace zallaNo.Common
             }
             string strrand = "";		//用来保存随机的一组字符串
             int seed;
-            // A new Random on each call is seeded from the clock, so calls made very close
-            // together can return the same string.
-            Random rm = new Random();
+            // One shared Random, so calls made very close together do not share a clock seed.
+            Random rm = s_random;
             for (int i = 0; i < len; i++)
             {
                 seed = rm.Next(s.Length);	//得到随机整数以确定取出的字符

@@ -693,7 +693,7 @@ namespace zallaNo.Common
         /// 文件数据保存到数据保存到数据库
         /// </summary> 
         ///  ORACAL SQLStr格式如下
-        ///        insert into imagetable (imagecolumn) values ('{0}')
+        ///        insert into imagetable (imagecolumn) values ({0})
         ///  SQLSERVER SQLStr格式如下
         ///   insert into  imagetable(imagecolumn) values(@photo)
         /// <param name="StrFilePath">文件路径</param>
@@ -720,14 +720,16 @@ namespace zallaNo.Common
 
             if (imgData.Length < 1)
             {
+                r.Close();
+                fs.Close();
                 return i;
             }
 
             String sql = SQLStr;
-            sql = String.Format(sql, imgData.Length);
+            sql = String.Format(sql, ":photo");
             OracleCommand cmd = new OracleCommand(sql, OraConn);
 
-            OracleParameter parameter = new OracleParameter("@photo", OracleType.Blob,
+            OracleParameter parameter = new OracleParameter("photo", OracleType.Blob,
                         imgData.Length, ParameterDirection.Input,
                         false, (byte)0, (byte)0,
                         null,
@@ -836,10 +838,12 @@ namespace zallaNo.Common
             OracleCommand myCommand = new OracleCommand(strsql, OraConn);
             try
             {
-                OracleDataReader myReader = myCommand.ExecuteReader();
-                if (myReader.Read())
+                using (OracleDataReader myReader = myCommand.ExecuteReader())
                 {
-                    dtm = DateTime.Parse(myReader["DT"].ToString());
+                    if (myReader.Read())
+                    {
+                        dtm = DateTime.Parse(myReader["DT"].ToString());
+                    }
                 }
             }
             catch
@@ -866,10 +870,12 @@ namespace zallaNo.Common
             OracleCommand myCommand = new OracleCommand(strsql, OraERPConn);
             try
             {
-                OracleDataReader myReader = myCommand.ExecuteReader();
-                if (myReader.Read())
+                using (OracleDataReader myReader = myCommand.ExecuteReader())
                 {
-                    dtm = DateTime.Parse(myReader["DT"].ToString());
+                    if (myReader.Read())
+                    {
+                        dtm = DateTime.Parse(myReader["DT"].ToString());
+                    }
                 }
             }
             catch
@@ -968,17 +974,19 @@ namespace zallaNo.Common
             OracleCommand myCommand = new OracleCommand(SQLStr, OraConn);
             try
             {
-                OracleDataReader myReader = myCommand.ExecuteReader();
-                if (myReader.Read())
+                using (OracleDataReader myReader = myCommand.ExecuteReader())
                 {
-                    string k = myReader.GetValue(0).ToString().Trim();
-                    if (string.IsNullOrEmpty(k))
+                    if (myReader.Read())
                     {
-                        i = 1;
-                    }
-                    else
-                    {
-                        i = int.Parse(k);
+                        string k = myReader.GetValue(0).ToString().Trim();
+                        if (string.IsNullOrEmpty(k))
+                        {
+                            i = 1;
+                        }
+                        else
+                        {
+                            i = int.Parse(k);
+                        }
                     }
                 }
             }
@@ -1025,17 +1033,19 @@ namespace zallaNo.Common
             OracleCommand myCommand = new OracleCommand(SQLStr, OraERPConn);
             try
             {
-                OracleDataReader myReader = myCommand.ExecuteReader();
-                if (myReader.Read())
+                using (OracleDataReader myReader = myCommand.ExecuteReader())
                 {
-                    string k = myReader.GetValue(0).ToString().Trim();
-                    if (string.IsNullOrEmpty(k))
+                    if (myReader.Read())
                     {
-                        i = 1;
-                    }
-                    else
-                    {
-                        i = int.Parse(k);
+                        string k = myReader.GetValue(0).ToString().Trim();
+                        if (string.IsNullOrEmpty(k))
+                        {
+                            i = 1;
+                        }
+                        else
+                        {
+                            i = int.Parse(k);
+                        }
                     }
                 }
             }
@@ -1061,16 +1071,18 @@ namespace zallaNo.Common
                 return ReturnStr;
             }
             OracleCommand myCommand = new OracleCommand(SQLStr, OraConn);
-            OracleDataReader myReader = myCommand.ExecuteReader();
-            if (myReader.Read())
+            using (OracleDataReader myReader = myCommand.ExecuteReader())
             {
-                myCommand.Dispose();
-                ReturnStr = myReader.GetValue(nNum).ToString().Trim();
-            }
-            else
-            {
-                myCommand.Dispose();
-                return ReturnStr;
+                if (myReader.Read())
+                {
+                    myCommand.Dispose();
+                    ReturnStr = myReader.GetValue(nNum).ToString().Trim();
+                }
+                else
+                {
+                    myCommand.Dispose();
+                    return ReturnStr;
+                }
             }
             return ReturnStr;
         }
@@ -1087,16 +1099,18 @@ namespace zallaNo.Common
             }
 
             OracleCommand myCommand = new OracleCommand(SQLStr, OraERPConn);
-            OracleDataReader myReader = myCommand.ExecuteReader();
-            if (myReader.Read())
+            using (OracleDataReader myReader = myCommand.ExecuteReader())
             {
-                myCommand.Dispose();
-                ReturnStr = myReader.GetValue(nNum).ToString().Trim();
-            }
-            else
-            {
-                myCommand.Dispose();
-                return ReturnStr;
+                if (myReader.Read())
+                {
+                    myCommand.Dispose();
+                    ReturnStr = myReader.GetValue(nNum).ToString().Trim();
+                }
+                else
+                {
+                    myCommand.Dispose();
+                    return ReturnStr;
+                }
             }
             return ReturnStr;
         }
