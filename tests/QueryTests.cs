@@ -15,6 +15,7 @@ namespace Tests
             using (TestDb db = new TestDb())
             {
                 Assert.True(WELREVELQueryClass.InitDateBase());
+                Assert.False(zallaNo.CommClass.TDBOperate.IfDataRead("select count(*) from CUX_CAD_PEOPLE_V where 1 = 0 group by PERSON_ID"));
                 WELREVELQueryClass.CloseDataBase();
                 TestDb.WriteConfig(db.Local, Path.Combine(db.Dir, "erp", "missing.db"));
                 Assert.False(WELREVELQueryClass.InitDateBase());

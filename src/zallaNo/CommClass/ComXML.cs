@@ -364,7 +364,7 @@ namespace zallaNo.CommClass
             {
                 if (node.ParentNode != null)
                 {
-                    node.ParentNode.RemoveAll();
+                    node.ParentNode.RemoveChild(node);
                     SaveXmlDocument();
                 }
             }
@@ -380,10 +380,9 @@ namespace zallaNo.CommClass
         /// <returns></returns>
         public static bool FromAttrValue_ToDeleteNode(XmlNode CurXmlNode, string sValue1, string sValue2, string sValue3)
         {
-            // RemoveAll strips the matching element's attributes and children but leaves the empty
-            // element in place, and the change is not saved. The method returns true whether or
-            // not anything matched. It returns false only when the node is not an element and the
-            // cast throws.
+            // The matching element is removed from its parent, and the change is not saved. The
+            // method returns true whether or not anything matched. It returns false only when the
+            // node is not an element and the cast throws.
             bool blel = true;
             if (CurXmlNode == null) return blel;
             if (CurXmlNode.NodeType == XmlNodeType.Comment) return blel;
@@ -392,7 +391,7 @@ namespace zallaNo.CommClass
                 XmlElement xmlElemt = (XmlElement)CurXmlNode;
                 if (xmlElemt.GetAttribute("itm_guid") == sValue1 && xmlElemt.GetAttribute("str_type") == sValue2 && xmlElemt.GetAttribute("str_name") == sValue3)
                 {
-                    CurXmlNode.RemoveAll();
+                    CurXmlNode.ParentNode.RemoveChild(CurXmlNode);
                 }
                 blel = true;
             }
@@ -511,8 +510,8 @@ namespace zallaNo.CommClass
                 XmlElement xmlElemt = xmlDoc.CreateElement(sPXEName);
                 //添加属性信息
                 xmlElemt.SetAttribute(sPropName, sPropNameValue);
-                xNode = xmlElemt;
                 ParentXmlNode.AppendChild(xmlElemt);
+                xNode = xmlElemt;
             }
             catch
             {
@@ -717,7 +716,11 @@ namespace zallaNo.CommClass
             }
             else
             {
-                node = node.FirstChild;
+                while (node.ParentNode != null && node.NextSibling == null)
+                {
+                    node = node.ParentNode;
+                }
+                node = node.NextSibling;
             }
             return IsItemNodeByAttribute(node, sValue1, sValue2, sValue3);
         }

@@ -15,13 +15,13 @@ namespace zallaNo.CommClass
                 Directory.CreateDirectory(fileDir);
             }
 
-            // Each date part is read from a separate DateTime.Now call.
-            int year = DateTime.Now.Year;
-            int month = DateTime.Now.Month;
-            int day = DateTime.Now.Day;
-            // The digits are joined with no separators or zero padding, giving one file per
-            // calendar day.
-            string fileName = fileDir + @"\" + year + month + day + ".log";
+            // The date parts are read from one DateTime.Now.
+            DateTime now = DateTime.Now;
+            int year = now.Year;
+            int month = now.Month;
+            int day = now.Day;
+            // Month and day are padded to two digits, giving one file per calendar day.
+            string fileName = fileDir + @"\" + year + month.ToString("00") + day.ToString("00") + ".log";
 
             // A new day starts a fresh file, and later writes on the same day append to it.
             if (!File.Exists(fileName))

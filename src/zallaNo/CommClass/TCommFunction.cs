@@ -143,6 +143,7 @@ namespace zallaNo.CommClass
                     System.Diagnostics.ProcessStartInfo ProcessInfo = new System.Diagnostics.ProcessStartInfo();
                     ProcessInfo.FileName = SFileName;
                     System.Diagnostics.Process ps = System.Diagnostics.Process.Start(ProcessInfo);
+                    if (ps != null) ps.Dispose();
                 }
                 else
                 {
@@ -152,6 +153,7 @@ namespace zallaNo.CommClass
                     for (int nIndex = 0; nIndex < CurrRunProcess.Length; nIndex++)
                     {
                         CurrRunProcess[nIndex].Kill();
+                        CurrRunProcess[nIndex].Dispose();
                     }
                 }
             }
@@ -199,10 +201,9 @@ namespace zallaNo.CommClass
             dataGrid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             // The header style takes its font family from the grid's default cell font, at 9
             // points bold.
-            using (Font dataGridFont = new Font(dataGrid.DefaultCellStyle.Font.FontFamily, 9f, FontStyle.Bold))
-            {
-                dataGrid.ColumnHeadersDefaultCellStyle.Font = dataGridFont;
-            }
+            // The header style keeps using the font, so it is not disposed here.
+            Font dataGridFont = new Font(dataGrid.DefaultCellStyle.Font.FontFamily, 9f, FontStyle.Bold);
+            dataGrid.ColumnHeadersDefaultCellStyle.Font = dataGridFont;
             dataGrid.RowHeadersWidth = 16;
             dataGrid.ColumnHeadersHeight = 20;
             dataGrid.RowTemplate.Height = 18;

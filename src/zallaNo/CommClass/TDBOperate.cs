@@ -342,7 +342,7 @@ namespace zallaNo.CommClass
                 oDataReader.Dispose();
                 oCommand.Dispose();
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -589,15 +589,21 @@ namespace zallaNo.CommClass
 
             Byte[] Buffer = oBReader.ReadBytes((int)oFStream.Length);
 
-            if (Buffer.Length < 1) return rows;
+            if (Buffer.Length < 1)
+            {
+                oBReader.Close();
+                oFStream.Close();
+                return rows;
+            }
 
             string strNewSQLStr = SQLStr;
 
-            strNewSQLStr = string.Format(strNewSQLStr, Buffer.Length);
+            // The documented @photo is Oracle's bind variable :photo.
+            strNewSQLStr = string.Format(strNewSQLStr, Buffer.Length).Replace("@photo", ":photo");
 
 
             OracleCommand oCommand = new OracleCommand(strNewSQLStr, OraConn);
-            OracleParameter Param = new OracleParameter("@photo", OracleType.Blob,
+            OracleParameter Param = new OracleParameter("photo", OracleType.Blob,
                 Buffer.Length,
                 ParameterDirection.Input, false, 0, 0, null, DataRowVersion.Current, Buffer);
 
@@ -701,10 +707,12 @@ namespace zallaNo.CommClass
             try
             {
 
-                OracleDataReader nReader = cmd.ExecuteReader();
-                if (nReader.Read())
+                using (OracleDataReader nReader = cmd.ExecuteReader())
                 {
-                    nDateTime = DateTime.Parse(nReader["DT"].ToString());
+                    if (nReader.Read())
+                    {
+                        nDateTime = DateTime.Parse(nReader["DT"].ToString());
+                    }
                 }
             }
             catch
@@ -795,14 +803,16 @@ namespace zallaNo.CommClass
 
             try
             {
-                OracleDataReader oDataReader = oCommand.ExecuteReader();
-                if (oDataReader.Read())
+                using (OracleDataReader oDataReader = oCommand.ExecuteReader())
                 {
-                    string strText = oDataReader.GetValue(0).ToString().Trim();
-                    if (string.IsNullOrEmpty(strText))
-                        nResult = 1;//返回1条数据
-                    else
-                        nResult = int.Parse(strText);
+                    if (oDataReader.Read())
+                    {
+                        string strText = oDataReader.GetValue(0).ToString().Trim();
+                        if (string.IsNullOrEmpty(strText))
+                            nResult = 1;//返回1条数据
+                        else
+                            nResult = int.Parse(strText);
+                    }
                 }
             }
             catch (OracleException ex)
@@ -841,18 +851,19 @@ namespace zallaNo.CommClass
 
             OracleCommand oCommand = new OracleCommand(SQLStr, OraConn);
 
-            OracleDataReader oDataReader = oCommand.ExecuteReader();
-
-            if (oDataReader.Read())
+            using (OracleDataReader oDataReader = oCommand.ExecuteReader())
             {
+                if (oDataReader.Read())
+                {
 
-                oCommand.Dispose();
-                nResult = oDataReader.GetValue(nNum).ToString().Trim();
-            }
-            else
-            {
-                oCommand.Dispose();
-                return nResult;
+                    oCommand.Dispose();
+                    nResult = oDataReader.GetValue(nNum).ToString().Trim();
+                }
+                else
+                {
+                    oCommand.Dispose();
+                    return nResult;
+                }
             }
 
             return nResult;
@@ -1018,6 +1029,7 @@ namespace zallaNo.CommClass
             catch (OracleException ex)
             {
                 string StrErrorID=ex.Message.ToString();
+                throw new Exception(StrErrorID);
             }
 
             finally
