@@ -57,8 +57,8 @@ namespace Tests
             {
                 TestDb.Exec(db.Erp, "insert into CUX_CAD_PROJECTS_V (PROJECT_ID, PROJECT_NUMBER, NAME, LONG_NAME, CUSTOMER_NAME, CUSTOMER_NUMBER, PROJECT_SET, "
                     + "PARENT_PROJECT_NUMBER, PARENT_PROJECT_NAME, REGION, ENGLISH_SHORT_NAME, ENGLISH_LONG_NAME) values "
-                    + "(100, 'P100', 'Plant', 'Plant long', 'Acme', 7, 'SetA', 'PP', 'Parent', 'East', 'PL', 'Plant Long'),"
-                    + "(200, 'P200', 'Port', 'Port long', 'Acme', 7, 'SetA', 'PP', 'Parent', 'West', 'PO', 'Port Long');"
+                    + "(100, 'P100', 'Plant', 'Plant long', 'Acme', 'C-7', 'SetA', 'PP', 'Parent', 'East', 'PL', 'Plant Long'),"
+                    + "(200, 'P200', 'Port', 'Port long', 'Acme', 'C-7', 'SetA', 'PP', 'Parent', 'West', 'PO', 'Port Long');"
                     + "insert into CUX_CAD_DELIVERABLES_V (PROJECT_NUMBER, PROJECT_NAME, PROJECT_ID, DLV_NUMBER, DLV_NAME, PROJ_ELEMENT_ID, ELEMENT_NUMBER, DLVR_TYPE_ID, "
                     + "TASK_TYPE, SPECIALITY_NAME, SPECIALITY_CODE, DEPT_NAME, DEPT_NUMBER, PBS_NUMBER, PBS_NAME, DOC_TYPE_CODE, DOC_TYPE) values "
                     + "('P100', 'Plant', 100, 'DLV-1', 'Layout', 5, 'T1', 3, 'Design', 'Process', 'P', 'Civil', 'D1', 'A1', 'Area one', 'DWG', 'Drawing'),"

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using TelvaRio;
 using Xunit;
+using zallaNo.CommClass;
 using zallaNo.ProjForm;
 
 namespace Tests
@@ -24,10 +25,23 @@ namespace Tests
             using (TestDb db = Sample())
             {
                 Assert.False(WELREVELQueryClass.OpenMapXML(Path.Combine(db.Dir, "missing.xml")));
-                Assert.True(WELREVELQueryClass.OpenMapXML(Map(db)));
+                // A map row whose item is not in the database comes first; the rows after it are still listed.
+                string map = Map(db);
+                File.WriteAllText(map, File.ReadAllText(map).Replace("<COMPONENT com_guid=\"N-TANK\"",
+                    "<COMPONENT com_guid=\"N-GONE\" itm_guid=\"G-GONE\" itm_id=\"9999\" str_type=\"PBS\" str_name=\"P100-PBS\" quantity=\"1\" uom=\"EA\" cache=\"0\" version=\"1\" status=\"I\" /><COMPONENT com_guid=\"N-TANK\""));
+                Assert.True(WELREVELQueryClass.OpenMapXML(map));
                 string[] rows = null;
                 Drive(() => { WELREVELQueryClass.ShowPBSDataQuery(); return 0; }, OpenTop,
-                    f => rows = Tree(f, "treeListViewMaterile").GetVisibleItems().Select(i => i.Text + "|" + i.SubItems[1].Text).ToArray());
+                    f => rows = Tree(f, "treeListViewMaterile").GetVisibleItems().Select(i => i.Text + "|" + i.SubItems[1].Text).ToArray(),
+                    f =>
+                    {
+                        // The top material is deselected, then a query is asked for: nothing to query under.
+                        Tree(f, "treeListViewPBS").Items[0].Items[0].Selected = false;
+                        Find<ComboBox>(f, "comboField").SelectedIndex = 1;
+                        Find<ComboBox>(f, "comboCondtion").SelectedIndex = 1;
+                        Find<TextBox>(f, "textBoxValue").Text = "PMP-001";
+                        Raise(Find<TextBox>(f, "textBoxValue"), typeof(Control), "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    });
                 Assert.Equal(new[] { "Feed pump|2", "Gate valve DN50|4", "Buffer tank|1" }, rows);
             }
         }
@@ -37,7 +51,10 @@ namespace Tests
         {
             using (TestDb db = Sample())
             {
+                // A second row of the buffer tank's ITEM, deleted at the end: the ITEM stays for the first.
                 string map = Map(db), editor = null, added = null;
+                File.WriteAllText(map, File.ReadAllText(map).Replace("status=\"I\" />",
+                    "status=\"I\" /><COMPONENT com_guid=\"N-TANK2\" itm_guid=\"X-TANK\" itm_id=\"\" str_type=\"PBS\" str_name=\"P100-PBS\" quantity=\"1\" uom=\"EA\" cache=\"1\" version=\"1\" status=\"I\" />"));
                 Assert.True(WELREVELQueryClass.OpenMapXML(map));
                 Drive(() => { WELREVELQueryClass.ShowPBSDataQuery(); return 0; }, OpenTop,
                     f => Row(f, "Buffer tank").Selected = true,
@@ -59,6 +76,8 @@ namespace Tests
                     f => Find<ListView>(f, "listViewMateri").Items.Cast<ListViewItem>().First(i => i.Text == "Storage tank").Selected = true,
                     f => ((FormMaterielQuery)f).toolButSeleMateri.PerformClick(),
                     f => { Row(f, "Storage tank").Selected = true; added = File.ReadAllText(map); },
+                    f => Click(f, "toolStripMaterile", "toolStripBut_Del"),
+                    f => Tree(f, "treeListViewMaterile").GetVisibleItems().Last(i => i.Text == "Buffer tank").Selected = true,
                     f => Click(f, "toolStripMaterile", "toolStripBut_Del"));
                 Assert.Equal("1", editor);
                 XmlDocument doc = new XmlDocument();
@@ -72,6 +91,8 @@ namespace Tests
                 Assert.Equal("3", tank.GetAttribute("quantity"));
                 Assert.Null(tank.SelectSingleNode("COMPONENT"));
                 Assert.Equal("S30408", doc.SelectSingleNode("//ITEM[@itm_guid='X-TANK']/GROUPS/GROUP[@grp_id='7']/ATTRIBUTE[@att_id='72']/@value").Value);
+                Assert.Null(doc.SelectSingleNode("//ITEM[@bas_id='1005']"));
+                Assert.Null(doc.SelectSingleNode("//COMPONENT[@com_guid='N-TANK2']"));
             }
         }
 
@@ -116,6 +137,22 @@ namespace Tests
                         f => ((FormPBSQuery)f).toolButSeleMateri.PerformClick(),
                         f => Assert.Equal("MessageBoxForm", f.GetType().Name)))));
             }
+        }
+
+        [Fact]
+        public void MapNodesAreDeletedAloneAndItemsAreFoundInLaterBranches()
+        {
+            string map = Path.GetTempFileName();
+            File.WriteAllText(map, "<R><A><ITEM itm_guid='g1' str_type='T' str_name='S'/></A><B k='v'><DROP/><ITEM itm_guid='g2' str_type='T' str_name='S'/></B></R>");
+            Assert.True(WELREVELQueryClass.OpenMapXML(map));
+            XmlNode root = ComDocXML.GetXmlRoot();
+            Assert.Equal("B", ComDocXML.IsItemNodeByAttribute(root, "g2", "T", "S").ParentNode.Name);
+            Assert.True(ComDocXML.FromAttrValue_ToDeleteNode(root.SelectSingleNode("A/ITEM"), "g1", "T", "S"));
+            ComDocXML.DeleteXmlNode("DROP");
+            XmlDocument saved = new XmlDocument();
+            saved.Load(map);
+            File.Delete(map);
+            Assert.Equal("<R><A></A><B k=\"v\"><ITEM itm_guid=\"g2\" str_type=\"T\" str_name=\"S\" /></B></R>", saved.OuterXml);
         }
 
         static TestDb Sample()

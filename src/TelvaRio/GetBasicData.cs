@@ -161,7 +161,7 @@ namespace TelvaRio
             {
                 System.Windows.Forms.ListViewItem tLvItem = _FormProjQuery.SeleMapItem;
                 if (tLvItem == null) return _ListViewItem;
-                if (tLvItem.SubItems.Count > 10)
+                if (tLvItem.SubItems.Count > 22)
                 {
                     // The result is packed densely. Text comes from the source Text, and
                     // SubItems[1] to [13] come from source columns 1, 7, 8, 11 to 18, 20 and 22,
@@ -278,10 +278,10 @@ namespace TelvaRio
                     _sList.Add(_FormMateri.textBoxValue3.Text.Trim());
                     try
                     {
-                        // The writer's result is returned (false when selpara.xml is missing, which
-                        // the writer reports itself). An exception while writing is swallowed and
-                        // leads to false with no log entry. Only failures around the dialog itself
-                        // are logged and shown to the user.
+                        // The writer's result is returned (false when selpara.xml is missing or can't
+                        // be written, which the writer reports itself). An exception while loading
+                        // it is swallowed and leads to false with no log entry. Only failures
+                        // around the dialog itself are logged and shown to the user.
                         blel = zallaNo.ProjBussiness.OpraterXMLFile.WriteMaterielXMLFile(_sList);
                     }
                     catch
@@ -326,10 +326,10 @@ namespace TelvaRio
                     List<string> _sList = new List<string>();
                     System.Windows.Forms.TreeListViewItem _itemSel = _FormPBSQuery._SeleTreeTopChildItem;
                     if (_itemSel == null) return false;
-                    if (_itemSel.SubItems.Count > 5)
+                    if (_itemSel.SubItems.Count > 10)
                     {
                         // Filled in the same positional order as in SelectMaterial: subitem 10, 7
-                        // and 8, then Text, then subitem 1. When the row has five or fewer
+                        // and 8, then Text, then subitem 1. When the row has ten or fewer
                         // subitems, the list stays empty and an empty list is still passed to the
                         // writer.
                         _sList.Add(_itemSel.SubItems[10].Text.Trim());

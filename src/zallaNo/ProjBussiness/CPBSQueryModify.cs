@@ -588,9 +588,9 @@ namespace zallaNo.ProjBussiness
                 ComDocXML.FromNodeAttrValueIsExistcom_guid(pppNode, ChildNodeGuid, ref  xeeChildNode);
                 if (xeeChildNode == null) return Reuslt;
                 //COMPONENT中的plag = 1时，才能够删除ITEM
-                XmlElement _elm = (XmlElement)pppNode;
+                XmlElement _elm = (XmlElement)xeeChildNode;
 
-                string itm_id = _elm.GetAttribute("itm_id");
+                string itm_guid = _elm.GetAttribute("itm_guid");
                 string str_type = _elm.GetAttribute("str_type");
                 string str_name = _elm.GetAttribute("str_name");
                 string cacheString = _elm.GetAttribute("cache");
@@ -601,8 +601,9 @@ namespace zallaNo.ProjBussiness
                 {
                     //当物料xml中没有任何其它子级物料时，才删除物料xml片段。否则不删除
                     //获取父件对应物料的XmlNode
+                    XmlNode componentsNode = pppNode;
                     pppNode = null;
-                    ComDocXML.FromNodeAttrValueIsExist(pppNode, itm_id, str_type, str_name, ref pppNode);
+                    ComDocXML.FromNodeAttrValueIsExist(componentsNode, itm_guid, str_type, str_name, ref pppNode);
                     if (pppNode == null)
                     {
                         //获取过滤的父件
@@ -610,7 +611,7 @@ namespace zallaNo.ProjBussiness
                         ComDocXML.QueryXMLDocNode("ITEMS", ref item_xmlNode);
                         if (item_xmlNode != null)
                         {
-                            ComDocXML.FromNodeAttrValueIsExist(item_xmlNode, itm_id, str_type, str_name, ref item_xmlNode);
+                            ComDocXML.FromNodeAttrValueIsExist(item_xmlNode, itm_guid, str_type, str_name, ref item_xmlNode);
                             if(item_xmlNode !=null)
                             {
                                 item_xmlNode.ParentNode.RemoveChild(item_xmlNode);
@@ -855,7 +856,7 @@ namespace zallaNo.ProjBussiness
                 XmlNode _TmpXml = null;
                 if (_IsTop)
                 {
-                    _TmpXml = ComDocXML.XmlDocM.SelectSingleNode("COMPONENTS");
+                    _TmpXml = ComDocXML.XmlDocM.SelectSingleNode("//COMPONENTS");
                     XmlCompNode = _TmpXml;
                 }
                 Reuslt = ComDocXML.AddXmlE_Attribute(XmlCompNode, "COMPONENT", XMLBaseData.PBSAttrList, LIST_SUPPER_COMPONENT);     
@@ -1041,7 +1042,7 @@ namespace zallaNo.ProjBussiness
                     //判断正式库中是否存在该记录
                     FromDBToTreeListViewitem(ITEM_ID, _MateCreterialItem);                    
                 }
-                if (_MateCreterialItem.SubItems.Count < 8) return;
+                if (_MateCreterialItem.SubItems.Count < 8) continue;
                 TreeListViewItem _ItemTree = new TreeListViewItem(_MateCreterialItem.SubItems[0].Text, 9);
                 _ItemTree.SubItems.Add(_NewList[5]);
                 _ItemTree.SubItems.Add(_NewList[6]);                                        //物料指定时间

@@ -146,8 +146,10 @@ namespace zallaNo.ProjBussiness
             {
                 if (TDBOperate.RunDBPrc(SFunctionName, parameters)) nResult = true;
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                sErrorMsg = ex.Message;
+            }
 
             if (parameters[0].Value != null)
             {

@@ -41,9 +41,9 @@ namespace zallaNo.ProjBussiness
                 xmlDoc.Save(sFileName);
                 b = true;
             }
-            catch
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show("错误：selpara.xml文件写入失败！" + ex.Message);
             }
             return b;
         }

@@ -148,7 +148,7 @@ namespace zallaNo.ProjBussiness
             {
                 customerNode.Nodes.Clear();
                 string customerNumber = (customerNode.Tag as System.Data.DataRow)["CUSTOMER_NUMBER"].ToString();
-                string filterExpression = string.Format("CUSTOMER_NUMBER={0}", customerNumber);
+                string filterExpression = string.Format("CUSTOMER_NUMBER='{0}'", customerNumber.Replace("'", "''"));
                 DataRow[] arrayRows = dtCache.Select(filterExpression, "PROJECT_SET");
                 for (int i = 0; i < arrayRows.Length; ++i)
                 {
@@ -177,7 +177,7 @@ namespace zallaNo.ProjBussiness
                 projSetNode.Nodes.Clear();
                 string customerNumber = (projSetNode.Tag as System.Data.DataRow)["CUSTOMER_NUMBER"].ToString();
                 string projSet = (projSetNode.Tag as System.Data.DataRow)["PROJECT_SET"].ToString();
-                string filterExpression = string.Format("CUSTOMER_NUMBER={0} and PROJECT_SET = '{1}'", customerNumber,projSet.Replace("'", "''"));
+                string filterExpression = string.Format("CUSTOMER_NUMBER='{0}' and PROJECT_SET = '{1}'", customerNumber.Replace("'", "''"),projSet.Replace("'", "''"));
                 DataRow[] arrayRows = dtCache.Select(filterExpression, "PROJECT_SET");
                 for (int i = 0; i < arrayRows.Length; ++i)
                 {

@@ -190,8 +190,8 @@ namespace zallaNo.ProjForm
                 strWhere = " and  " + comboField.SelectedValue + comboCondtion.SelectedValue + "'" + queryValue + "' ";
             }
             // The Tag is set only when a level-1 PBS item has been selected, so the query needs a
-            // current top material.
-            if (this.treeListViewMaterile.Tag == null) return;
+            // current top material, and a PBS item that is still selected.
+            if (this.treeListViewMaterile.Tag == null || SeleTopTreeItem == null) return;
             ProjBussiness.CPBSQueryModify.AddChildPBS_MaterileData(SeleTopTreeItem.Tag as zallaNo.ProjBussiness.CPBSRecordData, this.treeListViewMaterile, SeleTreeTopChildItem, null, strWhere);
         }
         #endregion
@@ -322,9 +322,9 @@ namespace zallaNo.ProjForm
 
         private void NumtextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Any key whose character is not a digit is swallowed, so the quantity editor holds
-            // digits only.
-            if (!char.IsDigit(e.KeyChar))
+            // Any key whose character is not a digit or Backspace is swallowed, so the quantity
+            // editor holds digits only.
+            if (!char.IsDigit(e.KeyChar) && e.KeyChar != '\b')
             {
                 e.Handled = true;
             }
