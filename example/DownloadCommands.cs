@@ -1,4 +1,4 @@
-// The download library's jobs, called as the host calls them.
+// The download library's functions, called as the host calls them.
 using System;
 using System.Collections.Generic;
 using melviFen.Dlg;
@@ -8,7 +8,7 @@ namespace Example
 {
     static partial class Program
     {
-        /// <summary>D1: drop and create the link ERPLINK from the ERP section's DATABASE_NAME.</summary>
+        /// <summary>Drop and create the link ERPLINK from the ERP section's DATABASE_NAME.</summary>
         static int DbLink()
         {
             zallaNo.Common.TDBOperate.InitDBConntion();
@@ -25,7 +25,7 @@ namespace Example
             if (!DataLoadedInfo.CreateDBLink()) throw new Exception("database link ERPLINK could not be created");
         }
 
-        /// <summary>D2: the ERP groups under the parent (the root groups without one), with their sub-groups.</summary>
+        /// <summary>The ERP groups under the parent (the root groups without one), with their sub-groups.</summary>
         static int DownloadMaterials(string parentGroupId)
         {
             Connect();
@@ -38,7 +38,7 @@ namespace Example
             return ShowProgress(process);
         }
 
-        /// <summary>D3: the customer's projects, by project set and parent project, with their deliverables and PBS structures.</summary>
+        /// <summary>The customer's projects, by project set and parent project, with their deliverables and PBS structures.</summary>
         static int DownloadProjects(long customerId)
         {
             Connect();
@@ -55,7 +55,7 @@ namespace Example
             return ShowProgress(process);
         }
 
-        /// <summary>D4: people, departments, specialities and lookup values changed since the last load.</summary>
+        /// <summary>People, departments, specialities and lookup values changed since the last load.</summary>
         static int DownloadPos()
         {
             Connect();
@@ -65,7 +65,7 @@ namespace Example
             return 0;
         }
 
-        /// <summary>D5: FormProgress on the running download until it ends and its message is closed.</summary>
+        /// <summary>FormProgress on the running download until it ends and its message is closed.</summary>
         static int ShowProgress(CRunProcess process)
         {
             using (FormProgress form = new FormProgress(process))

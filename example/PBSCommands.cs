@@ -1,4 +1,4 @@
-// The PBS jobs of the query library (Q2, Q9, Q10, Q11), called through TelvaRio.WELREVELQueryClass
+// The PBS calls of the query library, called through TelvaRio.WELREVELQueryClass
 // as the host calls them, inside Query(...).
 using System;
 using System.IO;
@@ -9,7 +9,7 @@ namespace Example
 {
     static partial class Program
     {
-        /// <summary>Q2 and Q9: the map XML opened when one is given, then the PBS dialog.</summary>
+        /// <summary>The map XML opened when one is given, then the PBS dialog.</summary>
         static int Pbs(string mapXml)
         {
             return Query(() =>
@@ -21,7 +21,7 @@ namespace Example
             });
         }
 
-        /// <summary>Q10 (SelectMaterialFromPBS) and Q11 (SelectMaterial): the result and what bctxt/selpara.xml holds.</summary>
+        /// <summary>SelectMaterialFromPBS and SelectMaterial: the result and what bctxt/selpara.xml holds.</summary>
         static int Select(bool fromPBS, string project, string pbsPlace, string mapXml)
         {
             return Query(() =>

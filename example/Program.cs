@@ -1,5 +1,5 @@
-// The start: a console program that does the host's part (the CAD program that loads these
-// libraries and calls them), one command a job. Run it from the repository root (see README),
+// The example: a console program that does the host's part (the CAD program that loads these
+// libraries and calls them), one command per library call. Run it from the repository root (see README),
 // so that DBConfig.bc's relative DATABASE_NAME paths are found.
 using System;
 using TelvaRio;

@@ -1,4 +1,4 @@
-// The query library's jobs, called through TelvaRio.WELREVELQueryClass as the host calls it:
+// The query library's functions, called through TelvaRio.WELREVELQueryClass as the host calls it:
 // InitDateBase first, CloseDataBase last.
 using System;
 using TelvaRio;
@@ -7,24 +7,24 @@ namespace Example
 {
     static partial class Program
     {
-        static int Query(Func<int> job)
+        static int Query(Func<int> call)
         {
             if (!WELREVELQueryClass.InitDateBase())
             {
                 Console.WriteLine("InitDateBase failed (see log/ beside the program)");
                 return 1;
             }
-            try { return job(); }
+            try { return call(); }
             finally { WELREVELQueryClass.CloseDataBase(); }
         }
 
-        /// <summary>Q1.</summary>
+        /// <summary>InitDateBase, then CloseDataBase.</summary>
         static int Init()
         {
             return Query(() => { Console.WriteLine("InitDateBase succeeded"); return 0; });
         }
 
-        /// <summary>Q3: departments or specialities, optionally filtered by an SQL condition.</summary>
+        /// <summary>Departments or specialities, optionally filtered by an SQL condition.</summary>
         static int DeptOrSpec(bool dept, string where)
         {
             return Query(() =>
@@ -35,7 +35,7 @@ namespace Example
             });
         }
 
-        /// <summary>Q4: the document types or the PBS names.</summary>
+        /// <summary>The document types or the PBS names.</summary>
         static int Lookups(bool docTypes)
         {
             return Query(() =>
@@ -50,7 +50,7 @@ namespace Example
             });
         }
 
-        /// <summary>Q5: a person's name, pinyin and English name by job number or by user id.</summary>
+        /// <summary>A person's name, pinyin and English name by job number or by user id.</summary>
         static int User(bool byId, string key)
         {
             return Query(() =>

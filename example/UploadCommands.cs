@@ -1,4 +1,4 @@
-// The upload library's jobs, called as the host calls them.
+// The upload library's functions, called as the host calls them.
 using System;
 using System.Windows.Forms;
 using brareDor;
@@ -7,7 +7,7 @@ namespace Example
 {
     static partial class Program
     {
-        /// <summary>U1 and U2: DlgUpLoadProcess shown (modeless; DoEvents paints it before the upload holds the
+        /// <summary>DlgUpLoadProcess shown (modeless; DoEvents paints it before the upload holds the
         /// thread) while the PBS XML file is uploaded, closed after.</summary>
         static int Upload(string xml)
         {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Settings, connections, the shipped schema and the ERP link (D1).</summary>
+    /// <summary>Settings, connections, the shipped schema and the ERP link.</summary>
     public class DatabaseTests
     {
         [Fact]

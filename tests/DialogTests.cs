@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The query API's dialogs Q6, Q7, Q8, each driven by a timer while it is shown.</summary>
+    /// <summary>The query API's dialogs, each driven by a timer while it is shown.</summary>
     public class DialogTests : Dialogs
     {
         static void Click(Form form, string button)

@@ -6,14 +6,14 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Drives the dialogs that a job shows, from a timer in the dialog's own message loop.</summary>
+    /// <summary>Drives the dialogs that a call shows, from a timer in the dialog's own message loop.</summary>
     public abstract class Dialogs
     {
-        /// <summary>Runs job while a timer plays the steps, one a tick, on the form opened last (a step
+        /// <summary>Runs call while a timer plays the steps, one a tick, on the form opened last (a step
         /// that fails, e.g. as its dialog is not open yet, is tried again on the next tick); after them,
         /// or after 100 ticks, it closes every open form. A step that opens a dialog runs through
         /// BeginInvoke, so that the ticks go on in the dialog's loop.</summary>
-        protected static T Drive<T>(Func<T> job, params Action<Form>[] steps)
+        protected static T Drive<T>(Func<T> call, params Action<Form>[] steps)
         {
             int next = 0, ticks = 0;
             Exception error = null;
@@ -41,7 +41,7 @@ namespace Tests
                     }
                 };
                 timer.Start();
-                result = job();
+                result = call();
             }
             Assert.Null(error);
             Assert.Equal(steps.Length, next);

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The download jobs D2 to D5 on ERP rows written here, copied through ERPLINK.</summary>
+    /// <summary>The downloads and FormProgress on ERP rows written here, copied through ERPLINK.</summary>
     public class DownloadTests
     {
         const string Old = "'2024-01-01 00:00:00'", Later = "datetime('now', 'localtime', '+1 day')";

@@ -13,7 +13,7 @@ using zallaNo.ProjForm;
 
 namespace Tests
 {
-    /// <summary>The PBS jobs: Q2 (OpenMapXML), Q9 (FormPBSQuery), Q10 (SelectMaterialFromPBS), Q11 (SelectMaterial),
+    /// <summary>The PBS calls: OpenMapXML, FormPBSQuery, SelectMaterialFromPBS, SelectMaterial,
     /// on the README's sample rows (example/sample-erp.sql) and a copy of example/sample-map.xml.</summary>
     public class PBSTests : Dialogs
     {
@@ -170,15 +170,15 @@ namespace Tests
             return map;
         }
 
-        /// <summary>Runs job with bctxt/selpara.xml holding content (or missing); gives what it holds after, then restores it.</summary>
-        static string WithSelpara(string content, Action job)
+        /// <summary>Runs action with bctxt/selpara.xml holding content (or missing); gives what it holds after, then restores it.</summary>
+        static string WithSelpara(string content, Action action)
         {
             string saved = File.Exists(Selpara) ? File.ReadAllText(Selpara) : null;
             try
             {
                 File.Delete(Selpara);
                 if (content != null) File.WriteAllText(Selpara, content);
-                job();
+                action();
                 return File.Exists(Selpara) ? File.ReadAllText(Selpara) : null;
             }
             finally

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The query API's jobs without dialogs: Q1, Q3, Q4, Q5.</summary>
+    /// <summary>The query API's calls without dialogs.</summary>
     public class QueryTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The upload (U1) of a PBS XML file, and the example's dialog around it (U2).</summary>
+    /// <summary>The upload of a PBS XML file, and the example's dialog around it.</summary>
     public class UploadTests
     {
         // Under a node N that is not sent: c1 (cache 1, its ITEM with two groups), c2 (cache 0,
