@@ -1,4 +1,4 @@
-// The PBS calls of the query library, called through TelvaRio.WELREVELQueryClass
+// The PBS functions of the query library, called through TelvaRio.WELREVELQueryClass
 // as the host calls them, inside Query(...).
 using System;
 using System.IO;
