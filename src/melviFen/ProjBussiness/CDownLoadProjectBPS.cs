@@ -72,7 +72,7 @@ namespace melviFen.ProjBussiness
 
             try
             {
-                dReader = (IDataReader)TDBOperate.CreateReader_ERP(sbSQLText.ToString());
+                dReader = TDBOperate.CreateReader_ERP(sbSQLText.ToString());
                 if (dReader != null)
                 {
                     rptList = new List<PBSPK>();

@@ -336,9 +336,7 @@ namespace melviFen.ProjBussiness
         public bool UpdateMaterielGroup(CMaterielGroup materielGroup)
         {
             // May be an empty string, which is then passed on to ExecSingleSQL as it is.
-            string tagSqlCmdSBuilder = GetUpdateSQL(materielGroup);
-
-            return ExecSingleSQL(tagSqlCmdSBuilder);//执行数据
+            return ExecSingleSQL(GetUpdateSQL(materielGroup));//执行数据
         }
 
 

@@ -80,7 +80,7 @@ namespace melviFen.ProjBussiness
             strSQLText = @"select sysdate erpSysDate from dual";
             try
             {
-                dr = (IDataReader)TDBOperate.CreateReader_ERP(strSQLText);
+                dr = TDBOperate.CreateReader_ERP(strSQLText);
                 if (dr != null && dr.Read())
                 {
                     int iIndex = dr.GetOrdinal(@"erpSysDate");
@@ -122,7 +122,7 @@ namespace melviFen.ProjBussiness
             strSQLText = @"select max(last_loaded_datetime) LastLoadedDateTime from cux_cad_last_loadeddata_info_t";
             try
             {
-                dr = (IDataReader)TDBOperate.CreateReader(strSQLText);
+                dr = TDBOperate.CreateReader(strSQLText);
                 if (dr != null && dr.Read())
                 {
                     int colIndex = dr.GetOrdinal(@"LastLoadedDateTime");

@@ -450,8 +450,7 @@ namespace zallaNo.CommClass
                 _sListAttrValue.Clear();
                 for (int i = 0; i < XMLBaseData.PBSAttrList.Count; i++)
                 {
-                    string j = xmlElemt.GetAttribute(XMLBaseData.PBSAttrList[i]);
-                    _sListAttrValue.Add(j);
+                    _sListAttrValue.Add(xmlElemt.GetAttribute(XMLBaseData.PBSAttrList[i]));
                 }
                 blel = true;
             }

@@ -124,8 +124,7 @@ namespace zallaNo.CommClass
         {
             // Uses the current culture's parsing and throws FormatException on text it cannot
             // read.
-            DateTime dTime = DateTime.Parse(sDateTime);
-            return dTime;
+            return DateTime.Parse(sDateTime);
         }
 
         public static void ShowMessage(string strMes)
@@ -202,8 +201,7 @@ namespace zallaNo.CommClass
             // The header style takes its font family from the grid's default cell font, at 9
             // points bold.
             // The header style keeps using the font, so it is not disposed here.
-            Font dataGridFont = new Font(dataGrid.DefaultCellStyle.Font.FontFamily, 9f, FontStyle.Bold);
-            dataGrid.ColumnHeadersDefaultCellStyle.Font = dataGridFont;
+            dataGrid.ColumnHeadersDefaultCellStyle.Font = new Font(dataGrid.DefaultCellStyle.Font.FontFamily, 9f, FontStyle.Bold);
             dataGrid.RowHeadersWidth = 16;
             dataGrid.ColumnHeadersHeight = 20;
             dataGrid.RowTemplate.Height = 18;

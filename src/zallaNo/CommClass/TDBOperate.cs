@@ -213,7 +213,7 @@ namespace zallaNo.CommClass
         {
             string strConnString;
             string strDatabaseName, strHost,strPort, strSID, strServiceName;
-            string strData,strConnString1,strDBUserName,strDBPassword;
+            string strData,strDBUserName,strDBPassword;
             string strSQLLogin = "(DESCRIPTION = (ADDRESS_LIST = (ADDRESS = (PROTOCOL = TCP)(HOST = {0})(PORT = {1}))) (CONNECT_DATA = ({2} = {3})))";
             strDatabaseName = IniReadValue(StrPathName, strConfigText, "DATABASE_NAME");
             strServiceName = IniReadValue(StrPathName, strConfigText, "SERVICE_NAME");
@@ -234,27 +234,24 @@ namespace zallaNo.CommClass
             if (!string.IsNullOrEmpty(strDatabaseName))
             {//用netconfig配置信息
 
-                strConnString1 = string.Format("Data Source={0};Persist Security Info=True;User Id={1};Password={2}",
+                strConnString = string.Format("Data Source={0};Persist Security Info=True;User Id={1};Password={2}",
                strDatabaseName, strDBUserName, strDBPassword);
-                strConnString = strConnString1;
             }
             else
             {
                 if (!string.IsNullOrEmpty(strServiceName))
                 {
                     strData = string.Format(strSQLLogin, strHost, strPort, "SERVICE_NAME", strServiceName);
-                    strConnString1 = string.Format("Data Source={0};Persist Security Info=True;User Id={1};Password={2}",
+                    strConnString = string.Format("Data Source={0};Persist Security Info=True;User Id={1};Password={2}",
                         strData, strDBUserName, strDBPassword);
-                    strConnString = strConnString1;
                 }
                 else
                 {
                     if (!string.IsNullOrEmpty(strSID))
                     {
                         strData = string.Format(strSQLLogin, strHost, strPort, "SID", strSID);
-                        strConnString1 = string.Format("Data Source={0};Persist Security Info=True;User Id={1};Password={2}",
+                        strConnString = string.Format("Data Source={0};Persist Security Info=True;User Id={1};Password={2}",
                          strData, strDBUserName, strDBPassword);
-                        strConnString = strConnString1;
                     }
                     else
                     {
@@ -496,12 +493,9 @@ namespace zallaNo.CommClass
             if (objParms.Length < 1)
                 return rows;
 
-            string strNewSQLStr = SQLStr;
-
             try
             {
-                strNewSQLStr = string.Format(strNewSQLStr, objParms);
-                rows = ExecData(strNewSQLStr);
+                rows = ExecData(string.Format(SQLStr, objParms));
             }
             catch (OracleException ex)
             {
@@ -596,10 +590,8 @@ namespace zallaNo.CommClass
                 return rows;
             }
 
-            string strNewSQLStr = SQLStr;
-
             // The documented @photo is Oracle's bind variable :photo.
-            strNewSQLStr = string.Format(strNewSQLStr, Buffer.Length).Replace("@photo", ":photo");
+            string strNewSQLStr = string.Format(SQLStr, Buffer.Length).Replace("@photo", ":photo");
 
 
             OracleCommand oCommand = new OracleCommand(strNewSQLStr, OraConn);
@@ -1028,8 +1020,7 @@ namespace zallaNo.CommClass
             }
             catch (OracleException ex)
             {
-                string StrErrorID=ex.Message.ToString();
-                throw new Exception(StrErrorID);
+                throw new Exception(ex.Message);
             }
 
             finally

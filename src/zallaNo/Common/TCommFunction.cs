@@ -133,9 +133,7 @@ namespace zallaNo.Common
         /// </summary>
         public static string DateTimeToSQLStr(DateTime dt)
         {
-            string sResult = "";
-            sResult = "to_Date('"+ String.Format("{0}-{1}-{2} {3}:{4}:{5}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second) + "','YYYY-MM-DD HH24:MI:SS')";
-            return sResult;
+            return "to_Date('"+ String.Format("{0}-{1}-{2} {3}:{4}:{5}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second) + "','YYYY-MM-DD HH24:MI:SS')";
         }
 
 
@@ -153,8 +151,7 @@ namespace zallaNo.Common
         public static DateTime StrtoDateTime(string sDateTime)
         {
             // Uses the current culture, and throws on text it cannot parse.
-            DateTime d = DateTime.Parse(sDateTime);
-            return d;
+            return DateTime.Parse(sDateTime);
         }
 
         #endregion
@@ -168,8 +165,7 @@ namespace zallaNo.Common
         {
             dataGrid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             // The header style keeps using the font, so it is not disposed here.
-            Font font = new Font(dataGrid.DefaultCellStyle.Font.FontFamily, 9, FontStyle.Bold);
-            dataGrid.ColumnHeadersDefaultCellStyle.Font = font;
+            dataGrid.ColumnHeadersDefaultCellStyle.Font = new Font(dataGrid.DefaultCellStyle.Font.FontFamily, 9, FontStyle.Bold);
             dataGrid.RowHeadersWidth = 16;
             dataGrid.ColumnHeadersHeight = 20;
             dataGrid.RowTemplate.Height = 18;
@@ -268,6 +264,7 @@ namespace zallaNo.Common
         #endregion
 
         #region 得到字母随机数
+        // One shared Random, so calls made very close together do not share a clock seed.
         private static readonly Random s_random = new Random();
 
         /// <summary>
@@ -283,13 +280,11 @@ namespace zallaNo.Common
                 throw new Exception("String:s not null");
             }
             string strrand = "";		//用来保存随机的一组字符串
-            int seed;
-            // One shared Random, so calls made very close together do not share a clock seed.
-            Random rm = s_random;
+            int index;
             for (int i = 0; i < len; i++)
             {
-                seed = rm.Next(s.Length);	//得到随机整数以确定取出的字符
-                strrand += s[seed];	//保存取出的字符
+                index = s_random.Next(s.Length);	//得到随机整数以确定取出的字符
+                strrand += s[index];	//保存取出的字符
             }
             return strrand;
         }

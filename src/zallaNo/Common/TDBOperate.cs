@@ -55,12 +55,12 @@ namespace zallaNo.Common
         internal static OracleConnection OraConn 
         {
             get { return _OraConn; }
-            set { if (((object)_OraConn) != value) _OraConn = value; }
+            set { if (_OraConn != value) _OraConn = value; }
         }
         internal static OracleConnection OraERPConn
         {
             get { return _OraERPConn; }
-            set { if (((object)_OraERPConn) != value) _OraERPConn = value; }
+            set { if (_OraERPConn != value) _OraERPConn = value; }
         }
         #endregion
 
@@ -210,7 +210,7 @@ namespace zallaNo.Common
             }
             catch (OracleException ex)
             {
-                string s = ex.Message.ToString();
+                string s = ex.Message;
                 return false;
             }
             finally
@@ -725,13 +725,12 @@ namespace zallaNo.Common
                 return i;
             }
 
-            String sql = SQLStr;
-            sql = String.Format(sql, ":photo");
+            String sql = String.Format(SQLStr, ":photo");
             OracleCommand cmd = new OracleCommand(sql, OraConn);
 
             OracleParameter parameter = new OracleParameter("photo", OracleType.Blob,
                         imgData.Length, ParameterDirection.Input,
-                        false, (byte)0, (byte)0,
+                        false, 0, 0,
                         null,
                         DataRowVersion.Current, imgData);
 
