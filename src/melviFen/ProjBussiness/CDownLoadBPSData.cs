@@ -239,7 +239,7 @@ namespace melviFen.ProjBussiness
                     }
 
                     //以200条数据一次提交
-                    if (i >= 200)
+                    if (i >= G_MaxCountOnceATran)
                     {
                         #region
                         // Drops the trailing semicolon before the batch is sent; the buffer is
@@ -286,7 +286,7 @@ namespace melviFen.ProjBussiness
                     }
 
                     //以200条数据一次提交
-                    if (i >= 200)
+                    if (i >= G_MaxCountOnceATran)
                     {
                         #region
                         sbSqlInsert.Remove(sbSqlInsert.Length - 1, 1);

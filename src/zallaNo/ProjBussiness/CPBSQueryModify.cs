@@ -462,7 +462,7 @@ namespace zallaNo.ProjBussiness
             string MateGuID = _CPBSRecordData.sMateGuid;                      //PBS记录中GUID
             string sSourceMateGUID = SourceMateGUID;                     //物料GUID  
 
-            if (SeleMateItem.SubItems[3].Text.Trim() == "非标设备")
+            if (SeleMateItem.SubItems[nFBItemIndex].Text.Trim() == "非标设备")
             {
                 MateGuID = sSourceMateGUID;
                 XmlNode finxmlTtem = GetXMLNode(_CPBSRecordData);
@@ -520,7 +520,7 @@ namespace zallaNo.ProjBussiness
                             TreeListViewItem pp = new TreeListViewItem(dr["USER_ATTRIBUTE_NAME"].ToString(), 5);//属性名说明的第0层
                             pp.SubItems.Add(dr["SEQUENCE_GUI"].ToString());//序列号
                             string strValue = "";
-                            if (SeleMateItem.SubItems[3].Text.Trim() == "非标设备")
+                            if (SeleMateItem.SubItems[nFBItemIndex].Text.Trim() == "非标设备")
                             {
                                 strValue = GetPropertyValue(sSourceMateGUID, reader["ATTRIBUTE_GROUP_ID"].ToString(), dr["USER_ATTRIBUTE_ID"].ToString());
                             }
@@ -673,7 +673,7 @@ namespace zallaNo.ProjBussiness
                     _ItemListNew.SubItems.Add(SelListViewItem.SubItems[i].Text);
             }
             //非标特征
-            string sFBFlag = SelListViewItem.SubItems[3].Text;
+            string sFBFlag = SelListViewItem.SubItems[nFBItemIndex].Text;
             string sCOMPONENT_ITEM_GUID = "";
             string sINVENTORY_ITEM_ID = SelListViewItem.SubItems[9].Text;
             string SITEM_VERSION = SelListViewItem.SubItems[8].Text;
@@ -737,7 +737,7 @@ namespace zallaNo.ProjBussiness
             string sCOMPONENT_ITEM_GUID = newItem.SubItems[17].Text;
             string sINVENTORY_ITEM_ID = newItem.SubItems[18].Text;
             bool IsTop = false;
-            if(((PItem as TreeListViewItem).Tag as CPBSRecordData).IsTOP == true)
+            if((PItem.Tag as CPBSRecordData).IsTOP == true)
                 IsTop = true;
             //COMPONENTS--PBS_PLACE_NUMBER,itm_id,filter_guid,str_type,str_name,str_number_type,str_number,is_fbsb,pbs_guid,trans_type
             try
@@ -765,7 +765,7 @@ namespace zallaNo.ProjBussiness
                     if (mateXmlNode == null) return Reuslt;
                 }
 
-                string sFBFlag = newItem.SubItems[3].Text;
+                string sFBFlag = newItem.SubItems[nFBItemIndex].Text;
                 string strIsFBSB = "0";
                 if (sFBFlag == "非标设备")    //表示是非标设备
                     strIsFBSB = "1";
@@ -853,11 +853,9 @@ namespace zallaNo.ProjBussiness
 
             try
             {
-                XmlNode _TmpXml = null;
                 if (_IsTop)
                 {
-                    _TmpXml = ComDocXML.XmlDocM.SelectSingleNode("//COMPONENTS");
-                    XmlCompNode = _TmpXml;
+                    XmlCompNode = ComDocXML.XmlDocM.SelectSingleNode("//COMPONENTS");
                 }
                 Reuslt = ComDocXML.AddXmlE_Attribute(XmlCompNode, "COMPONENT", XMLBaseData.PBSAttrList, LIST_SUPPER_COMPONENT);     
             }
@@ -1077,7 +1075,7 @@ namespace zallaNo.ProjBussiness
                 _NewRecordData.sPMateGuid = PMateGuid;
                 _ItemTree.Tag = _NewRecordData;
 
-                if (_MateCreterialItem.SubItems[3].Text == "非标设备")
+                if (_MateCreterialItem.SubItems[nFBItemIndex].Text == "非标设备")
                 {
                     _ItemTree.BackColor = Color.Pink;
                     _ItemTree.ForeColor = Color.Black;

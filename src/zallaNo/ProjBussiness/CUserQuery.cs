@@ -13,10 +13,10 @@ namespace zallaNo.ProjBussiness
         /// <summary>
         /// 添加部门名称
         /// </summary>
-        /// <param name="_ListView"></param>
-        public static void InitDeptData_treeView(TreeView _ListView)
+        /// <param name="_TreeView"></param>
+        public static void InitDeptData_treeView(TreeView _TreeView)
         { 
-            _ListView.Nodes.Clear();
+            _TreeView.Nodes.Clear();
             StrSQL = " select distinct a.ORGANIZATION_ID,b.ORGANIZATION_NUMBER,b.NAME from CUX_CAD_PEOPLE_V a  left join  CUX_CAD_ORGANIZATION_V b on  a.ORGANIZATION_ID = b.ORGANIZATION_ID order by b.NAME ";
             OracleDataReader nReader = null;
             try
@@ -32,7 +32,7 @@ namespace zallaNo.ProjBussiness
                     _CDeptData.sNAME = nReader["NAME"].ToString();
                     tvnode.Tag = _CDeptData;
                     tvnode.Text = _CDeptData.sNAME;
-                    _ListView.Nodes.Add(tvnode);
+                    _TreeView.Nodes.Add(tvnode);
                 }
             }
             finally

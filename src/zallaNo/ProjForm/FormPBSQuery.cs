@@ -198,8 +198,8 @@ namespace zallaNo.ProjForm
         #region 保存属性值到XML
         private void textBoxValue_KeyDown(object sender, KeyEventArgs e)
         {
-            // 13 is the key code of Enter, so pressing Enter in the value box runs the query.
-            if (e.KeyValue == 13)
+            // Pressing Enter in the value box runs the query.
+            if (e.KeyCode == Keys.Enter)
             {
                 this.RePBSQuery();
             }
@@ -444,8 +444,7 @@ namespace zallaNo.ProjForm
         #region  PBS节点设备的查询
         private void toolStripMaterile_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            string name = e.ClickedItem.Name;
-            switch (name)
+            switch (e.ClickedItem.Name)
             {
                 case "toolStripBut_Add":
                     InsertPBSMaterile();
@@ -526,8 +525,7 @@ namespace zallaNo.ProjForm
 
         private void toolStripBPSPropery_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            string name = e.ClickedItem.Name;
-            switch (name)
+            switch (e.ClickedItem.Name)
             {
                 case "toolStripBut_Modify":
                     this.treeListViewBPSPropery.LabelEdit = true;
